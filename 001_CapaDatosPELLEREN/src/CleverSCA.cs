@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using CapaEntidades_PELLEREN;
 using System.Diagnostics;
-using Suprema;
 
 namespace CapaDatos_PELLEREN
 {
