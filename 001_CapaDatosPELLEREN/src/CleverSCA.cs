@@ -18,7 +18,7 @@ namespace CapaDatos_PELLEREN
     /// token, db, an endpoint flag set to "1", and a "data" JSON whose values are all strings. It
     /// expects a reply of the form {"data":...,"status":...,"message":...}.
     /// </summary>
-    public class CleverSCA
+    public partial class CleverSCA
     {
         /// <summary>
         /// Escapa un valor para incluirlo entre comillas dentro de un texto JSON

@@ -1,0 +1,67 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using CapaEntidades_PELLEREN;
+using Xunit;
+
+namespace DorleDor.Tests
+{
+    /// <summary>
+    /// Starts the web API stand-in (stubs/servidor/servidor_api.py) on a free loopback port with a
+    /// fresh seeded store, and gives the configuration that points at it.
+    /// </summary>
+    public class ServidorApi : IDisposable
+    {
+        public const string Token = "TOKEN-PRUEBAS";
+        public static readonly string Raiz = BuscarRaiz();
+        private readonly Process proceso;
+        public int Puerto { get; }
+
+        public ServidorApi()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            Puerto = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            proceso = Process.Start(new ProcessStartInfo("python3", $"-u stubs/servidor/servidor_api.py --port {Puerto} --token {Token}")
+            { WorkingDirectory = Raiz, UseShellExecute = false, RedirectStandardOutput = true });
+            proceso.OutputDataReceived += (s, e) => { };
+            proceso.BeginOutputReadLine();
+            for (int i = 0; i < 100; i++)
+            {
+                try { new TcpClient("127.0.0.1", Puerto).Close(); return; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+            throw new Exception("El servidor de pruebas no arrancó");
+        }
+
+        public ConfiguracionesApp Config(string pToken = Token)
+        {
+            ConfiguracionesApp c = new ConfiguracionesApp();
+            c.ServidorPOST = $"http://127.0.0.1:{Puerto}/";
+            c.ServidorIP = "127.0.0.1";
+            c.BaseDatos = "club";
+            c.TokenAPI = pToken;
+            c.NroAccesoListaBlanca = 2;
+            return c;
+        }
+
+        private static string BuscarRaiz()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "DorleDor.slnx")))
+            {
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            return dir;
+        }
+
+        public void Dispose()
+        {
+            if (!proceso.HasExited) proceso.Kill();
+        }
+    }
+}
