@@ -15,6 +15,8 @@ using System.Security.Policy;
 using System.Runtime.Remoting.Messaging;
 using System.Drawing.Drawing2D;
 using System.Runtime.ConstrainedExecution;
+using CD_Accesos = CapaEntidades_PELLEREN.CD_Accesos;
+using CD_Controladores = CapaEntidades_PELLEREN.CD_Controladores;
 
 namespace DorleDor
 {        
@@ -1208,7 +1210,7 @@ namespace DorleDor
                 {
                     // h_link arrives as uint and is widened to nuint here, so TryMatchHandle can
                     // narrow it back with ToUInt32 without overflow.
-                    nuint ptrAsInteger = new nuint(h_link);
+                    nuint ptrAsInteger = h_link;
                     controlador_Indice = TryMatchHandle(ptrAsInteger);
                     if (controlador_Indice == -1)
                     {

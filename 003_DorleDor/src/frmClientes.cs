@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
+using Clientes = CapaLogica_PELLEREN.Clientes;
 
 namespace DorleDor
 {
