@@ -1489,7 +1489,7 @@ namespace DorleDor
                         #region "Validacion anexa de la API Externa"
                         // Only a grant is checked again, so the external service can turn a grant
                         // into a refusal but never the reverse.
-                        if (ListaControladores[controlador_Indice].Ult_Respuesta_Acceso_Recibida.Flag_Habilitado == 1 && ObjEntidadConfigApp.FlagValidacionAPIExternaValidacionSocio == true && ObjEntidadConfigApp.ModoOperacion == "N")
+                        if (ListaControladores[controlador_Indice].Ult_Respuesta_Acceso_Recibida.Flag_Habilitado == 1 && ObjEntidadConfigApp.FlagValidacionAPIExternaValidacionSocio == true && ModoOperacion == "N")
                         {
                             Boolean BooRespuesta_WS = true;
 
