@@ -103,7 +103,7 @@ namespace DorleDor.Tests
 
         public void Dispose()
         {
-            Process.Start("pkill", "-f \"mono DorleDor.exe\"").WaitForExit();
+            Process.Start("pkill", "-f \"^mono DorleDor.exe\"").WaitForExit();
             // xvfb-run stops its X server once the program has ended
             if (!proceso.WaitForExit(10000)) proceso.Kill();
             Servidor.Dispose();
