@@ -1921,8 +1921,8 @@ namespace DorleDor
                             objControlador = ListaControladores.Find(x => x.Id_Controlador == objEntidadNovedad.Id_Controlador);
                             Estructuras.Usuario Usuario;
                             Usuario = new Estructuras.Usuario();
-                            // Here the current credential is both deleted and added back.
-                            Usuario.access_id = Convert.ToUInt32(objEntidadNovedad.Credencial_Nro);
+                            // The previous credential is deleted and the current one added, as the button does.
+                            Usuario.access_id = Convert.ToUInt32(objEntidadNovedad.Credencial_Nro_Anterior);
                             Usuario.user_name = objEntidadNovedad.Razon_Social;
 
                             borrarUsuario(Usuario, objControlador.Handle, objControlador.Intelek_NroNodo);
@@ -1953,6 +1953,7 @@ namespace DorleDor
                                 Usuario.user_msg = ObjEntidadRespuestaCleverSCA.Mensaje;
                                 Usuario.user_msg = Usuario.user_msg.PadRight(16, '_');
 
+                                Usuario.access_id = Convert.ToUInt32(objEntidadNovedad.Credencial_Nro);
                                 agregarUsuario(Usuario, Usuario.user_name, objControlador.Handle, objControlador.Intelek_NroNodo);
 
                                 if (ObjEntidadConfigApp.UtilizaLectorHuella == true)
