@@ -29,14 +29,38 @@ namespace DorleDor.Tests
             escucha.Start();
             new Thread(() =>
             {
-                TcpClient cliente = escucha.AcceptTcpClient();
-                salida = new StreamWriter(cliente.GetStream()) { AutoFlush = true, NewLine = "\n" };
-                using (StreamReader lector = new StreamReader(cliente.GetStream(), System.Text.Encoding.GetEncoding("latin1")))
+                while (true)
                 {
-                    string linea;
-                    while ((linea = lector.ReadLine()) != null) Lineas.Add(linea);
+                    try { cliente = escucha.AcceptTcpClient(); }
+                    catch (SocketException) { return; }
+                    salida = new StreamWriter(cliente.GetStream()) { AutoFlush = true, NewLine = "\n" };
+                    StreamReader lector = new StreamReader(cliente.GetStream(), System.Text.Encoding.GetEncoding("latin1"));
+                    new Thread(() =>
+                    {
+                        try
+                        {
+                            string linea;
+                            while ((linea = lector.ReadLine()) != null) Lineas.Add(linea);
+                        }
+                        catch (IOException) { }
+                    }) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
+        }
+
+        private TcpClient cliente;
+
+        public void Detener() { escucha.Stop(); }
+
+        /// <summary>The board closes its link.</summary>
+        public void Cerrar() { cliente.Close(); }
+
+        /// <summary>Forgets the lines seen so far.</summary>
+        public void Limpiar()
+        {
+            string linea;
+            while (Lineas.TryTake(out linea)) { }
+            pendientes.Clear();
         }
 
         public void Enviar(string pLinea) { salida.WriteLine(pLinea); }
@@ -74,7 +98,7 @@ namespace DorleDor.Tests
     }
 
     /// <summary>
-    /// Starts the program the README's way (stubs/iniciar.sh, under xvfb-run) from a copy of its
+    /// Starts the program the README's way (stubs/iniciar.sh, on an X server of the test's) from a copy of its
     /// build folder whose config points at the test's web API stand-in, with the test as both boards.
     /// </summary>
     public class Programa : IDisposable
@@ -83,6 +107,8 @@ namespace DorleDor.Tests
         public readonly Placa Placa1 = new Placa("127.0.0.1", 3001);
         public readonly Placa Placa2 = new Placa("127.0.0.2", 3001);
         private readonly Process proceso;
+        private readonly Process xvfb;
+        private readonly string display;
         public readonly string Bin;
 
         public Programa()
@@ -94,23 +120,81 @@ namespace DorleDor.Tests
             // The build's config before any run protected it
             string cfg = Path.Combine(Bin, "DorleDor.exe.config");
             File.WriteAllText(cfg, File.ReadAllText(Path.Combine(ServidorApi.Raiz, "003_DorleDor", "obj", "Debug", "net48", "DorleDor.exe.config")).Replace("http://127.0.0.1:8099/", Servidor.Config().ServidorPOST).Replace("TOKEN-DORLEDOR", ServidorApi.Token));
+            // An X server of its own, so that the test can click the program's buttons
+            int n = 150;
+            while (File.Exists("/tmp/.X" + n + "-lock")) n++;
+            display = ":" + n;
+            xvfb = Process.Start(new ProcessStartInfo("Xvfb", display + " -screen 0 1280x900x24") { UseShellExecute = false });
+            Thread.Sleep(1000);
             ProcessStartInfo psi = new ProcessStartInfo("bash", Path.Combine(ServidorApi.Raiz, "stubs", "iniciar.sh")) { UseShellExecute = false };
             psi.EnvironmentVariables["DORLEDOR_BIN"] = Bin;
             psi.EnvironmentVariables["DORLEDOR_PUERTO_API"] = Servidor.Puerto.ToString();
-            psi.EnvironmentVariables.Remove("DISPLAY");
+            psi.EnvironmentVariables["DISPLAY"] = display;
             proceso = Process.Start(psi);
         }
 
+
+        /// <summary>Start: both boards linked and set up (timeouts, start message, relays off, clock).</summary>
+        public void EsperarInicio()
+        {
+            foreach (Placa placa in new[] { Placa1, Placa2 })
+            {
+                if (placa.Vistas.Any(x => x.StartsWith("TIME"))) continue;
+                Assert.NotNull(placa.Esperar("TIME", 60000));
+                Assert.Contains(placa.Vistas, x => x.StartsWith("RCV_TIMEOUT|2000"));
+                Assert.Contains(placa.Vistas, x => x.StartsWith("DISPLAY") && x.Contains("Norvalen"));
+                Assert.Contains(placa.Vistas, x => x.StartsWith("RELE"));
+                // the boards are set up while the monitor loads; it is on screen a moment later
+                Thread.Sleep(1500);
+            }
+        }
+
+        /// <summary>Clicks at x, y of the main window, as a person would.</summary>
+        public void Clic(int x, int y)
+        {
+            // Without a window manager the window gets the focus only when asked for it
+            string[] geo = Xdotool("search --name \"^DorleDor - \" windowfocus getwindowgeometry --shell").Split('\n');
+            int wx = int.Parse(geo.First(l => l.StartsWith("X=")).Substring(2)), wy = int.Parse(geo.First(l => l.StartsWith("Y=")).Substring(2));
+            Xdotool($"mousemove {wx + x} {wy + y} click 1");
+        }
+
+        /// <summary>Accepts the message box on screen.</summary>
+        public void Aceptar()
+        {
+            Thread.Sleep(1500);
+            Xdotool("key Return");
+        }
+
+        private string Xdotool(string pArgs)
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("xdotool", pArgs) { UseShellExecute = false, RedirectStandardOutput = true };
+            psi.EnvironmentVariables["DISPLAY"] = display;
+            using (Process x = Process.Start(psi))
+            {
+                string salida = x.StandardOutput.ReadToEnd();
+                x.WaitForExit();
+                return salida;
+            }
+        }
+
+        public bool Termino(int pMs) { return proceso.WaitForExit(pMs); }
+
         public void Dispose()
         {
-            Process.Start("pkill", "-f \"^mono DorleDor.exe\"").WaitForExit();
-            // xvfb-run stops its X server once the program has ended
-            if (!proceso.WaitForExit(10000)) proceso.Kill();
+            if (!proceso.HasExited) proceso.Kill();
+            Process.Start("kill", xvfb.Id.ToString()).WaitForExit();
+            xvfb.WaitForExit();
+            Placa1.Detener();
+            Placa2.Detener();
             Servidor.Dispose();
             Directory.Delete(Bin, true);
         }
     }
 
+    [CollectionDefinition("Programa")]
+    public class ColeccionPrograma { }
+
+    [Collection("Programa")]
     public class ProgramaTests : IClassFixture<Programa>
     {
         private readonly Programa p;
@@ -118,15 +202,7 @@ namespace DorleDor.Tests
         public ProgramaTests(Programa pPrograma)
         {
             p = pPrograma;
-            // Start: both boards linked and set up (timeouts, start message, relays off, clock).
-            foreach (Placa placa in new[] { p.Placa1, p.Placa2 })
-            {
-                if (placa.Vistas.Any(x => x.StartsWith("TIME"))) continue;
-                Assert.NotNull(placa.Esperar("TIME", 60000));
-                Assert.Contains(placa.Vistas, x => x.StartsWith("RCV_TIMEOUT|2000"));
-                Assert.Contains(placa.Vistas, x => x.StartsWith("DISPLAY") && x.Contains("Norvalen"));
-                Assert.Contains(placa.Vistas, x => x.StartsWith("RELE"));
-            }
+            p.EsperarInicio();
         }
 
         [Fact]
@@ -171,6 +247,119 @@ namespace DorleDor.Tests
             p.Placa2.Enviar("READ|1|1005|E");
             Assert.Contains("status=3|msg=Antipassback", p.Placa2.Esperar("ANSWER"));
             Assert.Equal("RECHAZADO", clever.ObtenerUltimosAccesos(p.Servidor.Config(), 5)[0].Resultado);
+        }
+
+        [Fact]
+        public void PulsosDeRelayDelControladorSeleccionadoYDeTodosDesdeElAcceso()
+        {
+            p.Placa1.Limpiar();
+            p.Placa2.Limpiar();
+            p.Clic(884, 517);
+            Assert.NotNull(p.Placa1.Esperar("RELE|node=1|id=1|mode=0"));
+            Assert.Null(p.Placa2.Esperar("RELE", 1500));
+            p.Placa1.Limpiar();
+            p.Clic(641, 322);
+            Assert.NotNull(p.Placa1.Esperar("RELE|node=1|id=1|mode=0"));
+            Assert.NotNull(p.Placa2.Esperar("RELE|node=1|id=1|mode=0"));
+        }
+
+        [Fact]
+        public void SincronizacionDeNovedadesBloqueaCambiaLaCredencialYDesbloquea()
+        {
+            p.Placa1.Limpiar();
+            p.Clic(686, 571);
+            Assert.NotNull(p.Placa1.Esperar("BLOCK|node=1|cause=2"));
+            Assert.NotNull(p.Placa1.Esperar("DEL_USER|node=1|access=901"));
+            Assert.Contains("access=1001", p.Placa1.Esperar("ADD_USER"));
+            Assert.Contains("access=1001|id=1|size=6|data=0A1B2C3D4E5F", p.Placa1.Esperar("WRITE_TEMPLATE"));
+            Assert.NotNull(p.Placa1.Esperar("BLOCK|node=1|cause=0"));
+            p.Aceptar();
+        }
+
+        [Fact]
+        public void ModosLiberadoYPanicoReabrenElMonitor()
+        {
+            p.Placa1.Limpiar();
+            p.Clic(183, 25);
+            p.Aceptar();
+            Assert.NotNull(p.Placa1.Esperar("CLOSE"));
+            Assert.NotNull(p.Placa1.Esperar("TIME"));
+            p.Placa1.Enviar("READ|1|999999|E");
+            Assert.Contains("status=1|msg=AVANCE (L)", p.Placa1.Esperar("ANSWER"));
+
+            p.Clic(294, 25);
+            p.Aceptar();
+            Assert.NotNull(p.Placa1.Esperar("RELE|node=1|id=1|mode=253"));
+            Assert.Contains("AVANCE POR FAVOR", p.Placa1.Esperar("DISPLAY|node=1|timer=86400000"));
+            p.Placa1.Enviar("READ|1|1001|E");
+            Assert.Null(p.Placa1.Esperar("ANSWER", 3000));
+
+            p.Clic(58, 25);
+            p.Aceptar();
+            p.Placa1.Limpiar();
+            Assert.NotNull(p.Placa1.Esperar("TIME"));
+            p.Placa1.Enviar("READ|1|1001|E");
+            Assert.Contains("status=1|msg=BIENVENIDO", p.Placa1.Esperar("ANSWER"));
+        }
+    }
+
+    [Collection("Programa")]
+    public class ProgramaCierreTests : IClassFixture<Programa>
+    {
+        private readonly Programa p;
+
+        public ProgramaCierreTests(Programa pPrograma)
+        {
+            p = pPrograma;
+            p.EsperarInicio();
+        }
+
+        /// <summary>
+        /// Reconectar acts on the window that is active; without a window manager a click on the
+        /// window makes it so, and the button may need a second click, as a person would give it.
+        /// </summary>
+        private bool Reconectar(Placa pPlaca)
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                Thread.Sleep(1000);
+                p.Clic(1050, 25);
+                Thread.Sleep(500);
+                p.Clic(498, 25);
+                if (pPlaca.Esperar("TIME", 5000) != null) return true;
+            }
+            return false;
+        }
+
+        [Fact]
+        public void CerrarResetearYLaCaidaDelEnlace()
+        {
+            // Cerrar: relays off, then the links close.
+            p.Clic(1001, 571);
+            Assert.NotNull(p.Placa1.Esperar("RELE|node=1|id=255|mode=254"));
+            Assert.NotNull(p.Placa1.Esperar("CLOSE"));
+
+            // Reconectar opens the monitor again.
+            Assert.True(Reconectar(p.Placa1));
+
+            // Cause 3 only warns: the monitor still answers.
+            p.Placa1.Enviar("LINK|3");
+            Thread.Sleep(1000);
+            p.Placa1.Enviar("READ|1|1001|E");
+            Assert.NotNull(p.Placa1.Esperar("ANSWER"));
+            Assert.Contains(new CleverSCA().CP_CD_LOG_Detallado_Ult_Accesos_POST(p.Servidor.Config(), 50, 0), x => x.Descripcion.StartsWith("ADVERTENCIA") && x.Tipo == "IN");
+
+            // Resetear placas: reset, then close.
+            p.Clic(837, 571);
+            p.Aceptar();
+            Assert.NotNull(p.Placa1.Esperar("RESET"));
+            Assert.NotNull(p.Placa1.Esperar("CLOSE"));
+
+            // The board closing its link is critical: logged, posted, and the program ends.
+            Assert.True(Reconectar(p.Placa2));
+            p.Placa2.Cerrar();
+            Assert.True(p.Termino(15000));
+            Assert.Contains(new CleverSCA().CP_CD_LOG_Detallado_Ult_Accesos_POST(p.Servidor.Config(), 50, 2), x => x.Tipo == "ER" && x.Descripcion.Contains("EventoConexion"));
         }
     }
 }
