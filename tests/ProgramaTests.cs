@@ -10,6 +10,9 @@ using System.Threading;
 using CapaDatos_PELLEREN;
 using Xunit;
 
+// The program tests click on a screen and wait on timers: no other test runs beside them.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DorleDor.Tests
 {
     /// <summary>
@@ -111,7 +114,10 @@ namespace DorleDor.Tests
         private readonly string display;
         public readonly string Bin;
 
-        public Programa()
+        public Programa() : this("", "") { }
+
+        /// <summary>pBuscar in the sample config is replaced by pReemplazo before the start.</summary>
+        protected Programa(string pBuscar, string pReemplazo)
         {
             string origen = Path.Combine(ServidorApi.Raiz, "003_DorleDor", "bin", "Debug", "net48");
             Bin = Path.Combine(Path.GetTempPath(), "dorledor-" + Guid.NewGuid().ToString("N"));
@@ -119,7 +125,7 @@ namespace DorleDor.Tests
             foreach (string f in Directory.GetFiles(origen)) File.Copy(f, Path.Combine(Bin, Path.GetFileName(f)));
             // The build's config before any run protected it
             string cfg = Path.Combine(Bin, "DorleDor.exe.config");
-            File.WriteAllText(cfg, File.ReadAllText(Path.Combine(ServidorApi.Raiz, "003_DorleDor", "obj", "Debug", "net48", "DorleDor.exe.config")).Replace("http://127.0.0.1:8099/", Servidor.Config().ServidorPOST).Replace("TOKEN-DORLEDOR", ServidorApi.Token));
+            File.WriteAllText(cfg, File.ReadAllText(Path.Combine(ServidorApi.Raiz, "003_DorleDor", "obj", "Debug", "net48", "DorleDor.exe.config")).Replace("http://127.0.0.1:8099/", Servidor.Config().ServidorPOST).Replace("TOKEN-DORLEDOR", ServidorApi.Token).Replace(pBuscar == "" ? "\u0000" : pBuscar, pReemplazo));
             // An X server of its own, so that the test can click the program's buttons
             int n = 150;
             while (File.Exists("/tmp/.X" + n + "-lock")) n++;
@@ -130,6 +136,8 @@ namespace DorleDor.Tests
             psi.EnvironmentVariables["DORLEDOR_BIN"] = Bin;
             psi.EnvironmentVariables["DORLEDOR_PUERTO_API"] = Servidor.Puerto.ToString();
             psi.EnvironmentVariables["DISPLAY"] = display;
+            // what the notepad.exe stand-in does when the admin mode opens the config: an edit
+            psi.EnvironmentVariables["NOTEPAD_SCRIPT"] = "sed -i 's/key=\"LogNivel\" value=\"0\"/key=\"LogNivel\" value=\"3\"/' \"$1\"";
             proceso = Process.Start(psi);
         }
 
@@ -156,6 +164,34 @@ namespace DorleDor.Tests
             string[] geo = Xdotool("search --name \"^DorleDor - \" windowfocus getwindowgeometry --shell").Split('\n');
             int wx = int.Parse(geo.First(l => l.StartsWith("X=")).Substring(2)), wy = int.Parse(geo.First(l => l.StartsWith("Y=")).Substring(2));
             Xdotool($"mousemove {wx + x} {wy + y} click 1");
+        }
+
+        /// <summary>Clicks at x, y of the window whose title matches pTitulo (message boxes: of the screen).</summary>
+        public void ClicVentana(string pTitulo, int x, int y)
+        {
+            Thread.Sleep(1000);
+            string[] geo = Xdotool($"search --name \"{pTitulo}\" getwindowgeometry --shell").Split('\n');
+            int wx = int.Parse(geo.First(l => l.StartsWith("X=")).Substring(2)), wy = int.Parse(geo.First(l => l.StartsWith("Y=")).Substring(2));
+            Xdotool($"mousemove {wx + x} {wy + y} click 1");
+        }
+
+        public void ClicPantalla(int x, int y)
+        {
+            Thread.Sleep(1500);
+            Xdotool($"mousemove {x} {y} click 1");
+        }
+
+        public void Escribir(string pTexto)
+        {
+            Thread.Sleep(1500);
+            Xdotool($"type {pTexto}");
+            Xdotool("key Return");
+        }
+
+        /// <summary>Hides a window of the program, as a person would move it aside.</summary>
+        public void Ocultar(string pTitulo)
+        {
+            Xdotool($"search --name \"{pTitulo}\" windowunmap");
         }
 
         /// <summary>Accepts the message box on screen.</summary>
@@ -301,6 +337,80 @@ namespace DorleDor.Tests
             p.Placa1.Enviar("READ|1|1001|E");
             Assert.Contains("status=1|msg=BIENVENIDO", p.Placa1.Esperar("ANSWER"));
         }
+
+        [Fact]
+        public void ReporteYLogDetalladoConsultanAlServidor()
+        {
+            p.Clic(400, 25);
+            p.ClicVentana("ltimas Entradas", 465, 21);
+            p.ClicVentana("ltimas Entradas", 341, 23);
+            p.ClicVentana("ltimas Entradas", 465, 21);
+            Thread.Sleep(1000);
+            Assert.Equal(2, p.Servidor.Pedidos.Count(x => x.StartsWith("CP_CD_ES_Rpt_Global_Ult_Accesos {\"pCantUltRegistros\":\"50\",\"pId_Acceso\":\"0\"} -> 200")));
+            p.Ocultar("ltimas Entradas");
+
+            p.Clic(619, 25);
+            p.ClicVentana("Log Detallado", 465, 21);
+            Thread.Sleep(1000);
+            Assert.Contains(p.Servidor.Pedidos, x => x.StartsWith("CP_SCA_ConsultarLog {\"pCantUltRegistros\":\"50\",\"pId_Acceso\":\"0\"} -> 200"));
+            p.Ocultar("Log Detallado");
+        }
+
+        [Fact]
+        public void ConfiguracionRechazaUnaClaveMalaEditaYExporta()
+        {
+            string config = Path.Combine(p.Bin, "DorleDor.exe.config"), plano = config + ".plano";
+            File.Delete(plano);
+            p.Clic(725, 25);
+            p.Escribir("mala");
+            p.Aceptar();
+            Thread.Sleep(1000);
+            Assert.False(File.Exists(plano));
+
+            // No = a plain copy
+            p.Clic(725, 25);
+            p.Escribir("admin-dorledor");
+            p.ClicPantalla(640, 467);
+            p.Aceptar();
+            Assert.Contains("key=\"LogNivel\" value=\"0\"", File.ReadAllText(plano));
+
+            // Yes = unprotect, edit in Notepad, protect again
+            p.Clic(725, 25);
+            p.Escribir("admin-dorledor");
+            p.ClicPantalla(549, 467);
+            p.Aceptar();
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(config), "<EncryptedData>").Count);
+            p.Clic(725, 25);
+            p.Escribir("admin-dorledor");
+            p.ClicPantalla(640, 467);
+            p.Aceptar();
+            Assert.Contains("key=\"LogNivel\" value=\"3\"", File.ReadAllText(plano));
+        }
+    }
+
+    public class ProgramaModoLocal : Programa
+    {
+        public ProgramaModoLocal() : base("key=\"MetodoComunicacion\" value=\"1\"", "key=\"MetodoComunicacion\" value=\"0\"") { }
+    }
+
+    [Collection("Programa")]
+    public class ProgramaModoLocalTests : IClassFixture<ProgramaModoLocal>
+    {
+        private readonly ProgramaModoLocal p;
+
+        public ProgramaModoLocalTests(ProgramaModoLocal pPrograma) { p = pPrograma; }
+
+        [Fact]
+        public void SinServidorDeBaseDeDatosNoAbreElMonitor()
+        {
+            // MetodoComunicacion 0: the database check fails (no SQL Server answers the sample's
+            // connection string), the program says so and opens no link to the boards.
+            Assert.Null(p.Placa1.Esperar("OPEN", 12000));
+            p.Aceptar();
+            Assert.Null(p.Placa1.Esperar("OPEN", 3000));
+            Assert.Null(p.Placa2.Esperar("OPEN", 100));
+            Assert.False(p.Termino(100));
+        }
     }
 
     [Collection("Programa")]
@@ -320,13 +430,15 @@ namespace DorleDor.Tests
         /// </summary>
         private bool Reconectar(Placa pPlaca)
         {
+            pPlaca.Limpiar();
             for (int i = 0; i < 3; i++)
             {
                 Thread.Sleep(1000);
                 p.Clic(1050, 25);
                 Thread.Sleep(500);
                 p.Clic(498, 25);
-                if (pPlaca.Esperar("TIME", 5000) != null) return true;
+                // a second click on a monitor already opening would close it
+                if (pPlaca.Esperar("OPEN", 5000) != null) return pPlaca.Esperar("TIME", 15000) != null;
             }
             return false;
         }
@@ -356,9 +468,9 @@ namespace DorleDor.Tests
             Assert.NotNull(p.Placa1.Esperar("CLOSE"));
 
             // The board closing its link is critical: logged, posted, and the program ends.
-            Assert.True(Reconectar(p.Placa2));
+            Assert.True(Reconectar(p.Placa2), "Reconectar");
             p.Placa2.Cerrar();
-            Assert.True(p.Termino(15000));
+            Assert.True(p.Termino(15000), "Termino");
             Assert.Contains(new CleverSCA().CP_CD_LOG_Detallado_Ult_Accesos_POST(p.Servidor.Config(), 50, 2), x => x.Tipo == "ER" && x.Descripcion.Contains("EventoConexion"));
         }
     }

@@ -19,6 +19,8 @@ namespace DorleDor.Tests
         public static readonly string Raiz = BuscarRaiz();
         private readonly Process proceso;
         public int Puerto { get; }
+        /// <summary>What the stand-in printed: one line per request, "key data -> status".</summary>
+        public readonly System.Collections.Concurrent.ConcurrentQueue<string> Pedidos = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
         public ServidorApi()
         {
@@ -28,7 +30,7 @@ namespace DorleDor.Tests
             l.Stop();
             proceso = Process.Start(new ProcessStartInfo("python3", $"-u stubs/servidor/servidor_api.py --port {Puerto} --token {Token}")
             { WorkingDirectory = Raiz, UseShellExecute = false, RedirectStandardOutput = true });
-            proceso.OutputDataReceived += (s, e) => { };
+            proceso.OutputDataReceived += (s, e) => { if (e.Data != null) Pedidos.Enqueue(e.Data); };
             proceso.BeginOutputReadLine();
             for (int i = 0; i < 100; i++)
             {
