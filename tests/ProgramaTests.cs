@@ -161,18 +161,30 @@ namespace DorleDor.Tests
         public void Clic(int x, int y)
         {
             // Without a window manager the window gets the focus only when asked for it
-            string[] geo = Xdotool("search --name \"^DorleDor - \" windowfocus getwindowgeometry --shell").Split('\n');
-            int wx = int.Parse(geo.First(l => l.StartsWith("X=")).Substring(2)), wy = int.Parse(geo.First(l => l.StartsWith("Y=")).Substring(2));
-            Xdotool($"mousemove {wx + x} {wy + y} click 1");
+            ClicEn("^DorleDor - ", " windowfocus", x, y);
         }
 
-        /// <summary>Clicks at x, y of the window whose title matches pTitulo (message boxes: of the screen).</summary>
+        /// <summary>Clicks at x, y of the window whose title matches pTitulo.</summary>
         public void ClicVentana(string pTitulo, int x, int y)
         {
             Thread.Sleep(1000);
-            string[] geo = Xdotool($"search --name \"{pTitulo}\" getwindowgeometry --shell").Split('\n');
-            int wx = int.Parse(geo.First(l => l.StartsWith("X=")).Substring(2)), wy = int.Parse(geo.First(l => l.StartsWith("Y=")).Substring(2));
-            Xdotool($"mousemove {wx + x} {wy + y} click 1");
+            ClicEn(pTitulo, "", x, y);
+        }
+
+        private void ClicEn(string pTitulo, string pAntes, int x, int y)
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                string[] geo = Xdotool($"search --name \"{pTitulo}\"{pAntes} getwindowgeometry --shell").Split('\n');
+                if (geo.Any(l => l.StartsWith("X=")))
+                {
+                    int wx = int.Parse(geo.First(l => l.StartsWith("X=")).Substring(2)), wy = int.Parse(geo.First(l => l.StartsWith("Y=")).Substring(2));
+                    Xdotool($"mousemove {wx + x} {wy + y} click 1");
+                    return;
+                }
+                Thread.Sleep(500);
+            }
+            throw new Exception("No está en pantalla la ventana " + pTitulo);
         }
 
         public void ClicPantalla(int x, int y)
