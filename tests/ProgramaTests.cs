@@ -114,10 +114,10 @@ namespace DorleDor.Tests
         private readonly string display;
         public readonly string Bin;
 
-        public Programa() : this("", "") { }
+        public Programa() : this(new string[0]) { }
 
-        /// <summary>pBuscar in the sample config is replaced by pReemplazo before the start.</summary>
-        protected Programa(string pBuscar, string pReemplazo)
+        /// <summary>Pairs of texts: each first one in the sample config is replaced by the second before the start.</summary>
+        protected Programa(params string[] pCambios)
         {
             string origen = Path.Combine(ServidorApi.Raiz, "003_DorleDor", "bin", "Debug", "net48");
             Bin = Path.Combine(Path.GetTempPath(), "dorledor-" + Guid.NewGuid().ToString("N"));
@@ -125,7 +125,8 @@ namespace DorleDor.Tests
             foreach (string f in Directory.GetFiles(origen)) File.Copy(f, Path.Combine(Bin, Path.GetFileName(f)));
             // The build's config before any run protected it
             string cfg = Path.Combine(Bin, "DorleDor.exe.config");
-            File.WriteAllText(cfg, File.ReadAllText(Path.Combine(ServidorApi.Raiz, "003_DorleDor", "obj", "Debug", "net48", "DorleDor.exe.config")).Replace("http://127.0.0.1:8099/", Servidor.Config().ServidorPOST).Replace("TOKEN-DORLEDOR", ServidorApi.Token).Replace(pBuscar == "" ? "\u0000" : pBuscar, pReemplazo));
+            File.WriteAllText(cfg, File.ReadAllText(Path.Combine(ServidorApi.Raiz, "003_DorleDor", "obj", "Debug", "net48", "DorleDor.exe.config")).Replace("http://127.0.0.1:8099/", Servidor.Config().ServidorPOST).Replace("TOKEN-DORLEDOR", ServidorApi.Token));
+            for (int i = 0; i < pCambios.Length; i += 2) File.WriteAllText(cfg, File.ReadAllText(cfg).Replace(pCambios[i], pCambios[i + 1]));
             // An X server of its own, so that the test can click the program's buttons
             int n = 150;
             while (File.Exists("/tmp/.X" + n + "-lock")) n++;
@@ -191,6 +192,12 @@ namespace DorleDor.Tests
         {
             Thread.Sleep(1500);
             Xdotool($"mousemove {x} {y} click 1");
+        }
+
+        public void Teclas(string pTeclas)
+        {
+            Thread.Sleep(500);
+            Xdotool("key " + pTeclas);
         }
 
         public void Escribir(string pTexto)
@@ -403,6 +410,52 @@ namespace DorleDor.Tests
     public class ProgramaModoLocal : Programa
     {
         public ProgramaModoLocal() : base("key=\"MetodoComunicacion\" value=\"1\"", "key=\"MetodoComunicacion\" value=\"0\"") { }
+    }
+
+    /// <summary>Event mode, with today's event and the whitelist sync timer at one minute.</summary>
+    public class ProgramaEvento : Programa
+    {
+        public ProgramaEvento() : base("key=\"ModoEvento\" value=\"N\"", "key=\"ModoEvento\" value=\"S\"",
+            "14/12/2026 20:00", DateTime.Now.ToString("dd/MM/yyyy") + " 20:00",
+            "key=\"TimerSincrNovedades\" value=\"5\"", "key=\"TimerSincrNovedades\" value=\"1\"") { }
+    }
+
+    [Collection("Programa")]
+    public class ProgramaEventoTests : IClassFixture<ProgramaEvento>
+    {
+        private readonly ProgramaEvento p;
+
+        public ProgramaEventoTests(ProgramaEvento pPrograma)
+        {
+            p = pPrograma;
+            p.EsperarInicio();
+        }
+
+        [Fact]
+        public void ElTimerSincronizaLasNovedades()
+        {
+            Assert.NotNull(p.Placa1.Esperar("BLOCK|node=1|cause=2", 90000));
+            Assert.NotNull(p.Placa1.Esperar("DEL_USER|node=1|access=901"));
+            Assert.Contains("access=1001", p.Placa1.Esperar("ADD_USER"));
+            Assert.NotNull(p.Placa1.Esperar("BLOCK|node=1|cause=0"));
+        }
+
+        [Fact]
+        public void CambiarFechaGuardaLaFechaDelEvento()
+        {
+            p.Clic(1021, 36);
+            p.ClicVentana("Fecha del Evento", 23, 25);
+            p.Teclas("Up");
+            p.ClicVentana("Fecha del Evento", 290, 25);
+            p.Aceptar();
+
+            // read back through the admin mode's plain copy
+            p.Clic(725, 25);
+            p.Escribir("admin-dorledor");
+            p.ClicPantalla(640, 467);
+            p.Aceptar();
+            Assert.Contains("key=\"FechaEvento\" value=\"" + DateTime.Now.AddDays(1).ToString("dd/MM/yyyy") + " 20:00\"", File.ReadAllText(Path.Combine(p.Bin, "DorleDor.exe.config.plano")));
+        }
     }
 
     [Collection("Programa")]
