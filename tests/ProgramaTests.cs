@@ -133,6 +133,7 @@ namespace DorleDor.Tests
             display = ":" + n;
             xvfb = Process.Start(new ProcessStartInfo("Xvfb", display + " -screen 0 1280x900x24") { UseShellExecute = false });
             Thread.Sleep(1000);
+            AntesDeIniciar();
             ProcessStartInfo psi = new ProcessStartInfo("bash", Path.Combine(ServidorApi.Raiz, "stubs", "iniciar.sh")) { UseShellExecute = false };
             psi.EnvironmentVariables["DORLEDOR_BIN"] = Bin;
             psi.EnvironmentVariables["DORLEDOR_PUERTO_API"] = Servidor.Puerto.ToString();
@@ -194,6 +195,24 @@ namespace DorleDor.Tests
             Xdotool($"mousemove {x} {y} click 1");
         }
 
+        /// <summary>What the screen holds before the program starts.</summary>
+        protected virtual void AntesDeIniciar() { }
+
+        /// <summary>A system tray on the test's screen (bottom right), where the program's icon shows.</summary>
+        protected void Bandeja()
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("trayer", "--edge bottom --align right --widthtype pixel --width 100 --heighttype pixel --height 30") { UseShellExecute = false };
+            psi.EnvironmentVariables["DISPLAY"] = display;
+            Process.Start(psi);
+            Thread.Sleep(1000);
+        }
+
+        public void ClicDerechoPantalla(int x, int y)
+        {
+            Thread.Sleep(1500);
+            Xdotool($"mousemove {x} {y} click 3");
+        }
+
         public void Teclas(string pTeclas)
         {
             Thread.Sleep(500);
@@ -232,7 +251,16 @@ namespace DorleDor.Tests
             }
         }
 
-        public bool Termino(int pMs) { return proceso.WaitForExit(pMs); }
+        /// <summary>Whether the program ended within pMs (a process ended but not yet reaped counts).</summary>
+        public bool Termino(int pMs)
+        {
+            string estado = "/proc/" + proceso.Id + "/stat";
+            for (DateTime limite = DateTime.Now.AddMilliseconds(pMs); DateTime.Now < limite; Thread.Sleep(200))
+            {
+                if (proceso.HasExited || !File.Exists(estado) || File.ReadAllText(estado).Split(' ')[2] == "Z") return true;
+            }
+            return false;
+        }
 
         public void Dispose()
         {
@@ -412,6 +440,37 @@ namespace DorleDor.Tests
         public ProgramaModoLocal() : base("key=\"MetodoComunicacion\" value=\"1\"", "key=\"MetodoComunicacion\" value=\"0\"") { }
     }
 
+    /// <summary>The program started with a system tray on the screen.</summary>
+    public class ProgramaConBandeja : Programa
+    {
+        // the tray ends with the test's X server
+        protected override void AntesDeIniciar() { Bandeja(); }
+    }
+
+    [Collection("Programa")]
+    public class ProgramaBandejaTests : IClassFixture<ProgramaConBandeja>
+    {
+        private readonly ProgramaConBandeja p;
+
+        public ProgramaBandejaTests(ProgramaConBandeja pPrograma)
+        {
+            p = pPrograma;
+            p.EsperarInicio();
+        }
+
+        [Fact]
+        public void ElMenuDeLaBandejaCierraElPrograma()
+        {
+            p.Placa1.Limpiar();
+            p.ClicDerechoPantalla(1266, 882);
+            p.ClicPantalla(1170, 868);
+            // closing the main window closes the monitor: relays off, links closed
+            Assert.NotNull(p.Placa1.Esperar("RELE|node=1|id=255|mode=254"));
+            Assert.NotNull(p.Placa1.Esperar("CLOSE"));
+            Assert.True(p.Termino(10000));
+        }
+    }
+
     /// <summary>Event mode, with today's event and the whitelist sync timer at one minute.</summary>
     public class ProgramaEvento : Programa
     {
@@ -512,6 +571,7 @@ namespace DorleDor.Tests
         public void CerrarResetearYLaCaidaDelEnlace()
         {
             // Cerrar: relays off, then the links close.
+            p.Placa1.Limpiar();
             p.Clic(1001, 571);
             Assert.NotNull(p.Placa1.Esperar("RELE|node=1|id=255|mode=254"));
             Assert.NotNull(p.Placa1.Esperar("CLOSE"));
