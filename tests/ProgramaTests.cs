@@ -111,6 +111,7 @@ namespace DorleDor.Tests
         public readonly Placa Placa2 = new Placa("127.0.0.2", 3001);
         private readonly Process proceso;
         private readonly Process xvfb;
+        private readonly Process ftp;
         private readonly string display;
         public readonly string Bin;
 
@@ -127,6 +128,11 @@ namespace DorleDor.Tests
             string cfg = Path.Combine(Bin, "DorleDor.exe.config");
             File.WriteAllText(cfg, File.ReadAllText(Path.Combine(ServidorApi.Raiz, "003_DorleDor", "obj", "Debug", "net48", "DorleDor.exe.config")).Replace("http://127.0.0.1:8099/", Servidor.Config().ServidorPOST).Replace("TOKEN-DORLEDOR", ServidorApi.Token));
             for (int i = 0; i < pCambios.Length; i += 2) File.WriteAllText(cfg, File.ReadAllText(cfg).Replace(pCambios[i], pCambios[i + 1]));
+            // The FTP server of the whitelist files, as the start script would start it
+            ftp = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p 21 -d stubs/ftp -u \"<FTP_USER>\" -P \"<FTP_PASSWORD>\"")
+            { WorkingDirectory = ServidorApi.Raiz, UseShellExecute = false, RedirectStandardError = true });
+            ftp.ErrorDataReceived += (s, e) => { };
+            ftp.BeginErrorReadLine();
             // An X server of its own, so that the test can click the program's buttons
             int n = 150;
             while (File.Exists("/tmp/.X" + n + "-lock")) n++;
@@ -134,7 +140,7 @@ namespace DorleDor.Tests
             xvfb = Process.Start(new ProcessStartInfo("Xvfb", display + " -screen 0 1280x900x24") { UseShellExecute = false });
             Thread.Sleep(1000);
             AntesDeIniciar();
-            ProcessStartInfo psi = new ProcessStartInfo("bash", Path.Combine(ServidorApi.Raiz, "stubs", "iniciar.sh")) { UseShellExecute = false };
+            ProcessStartInfo psi = new ProcessStartInfo("bash", Path.Combine(ServidorApi.Raiz, "stubs", "iniciar.sh") + " " + Argumentos) { UseShellExecute = false };
             psi.EnvironmentVariables["DORLEDOR_BIN"] = Bin;
             psi.EnvironmentVariables["DORLEDOR_PUERTO_API"] = Servidor.Puerto.ToString();
             psi.EnvironmentVariables["DISPLAY"] = display;
@@ -194,6 +200,9 @@ namespace DorleDor.Tests
             Thread.Sleep(1500);
             Xdotool($"mousemove {x} {y} click 1");
         }
+
+        /// <summary>The program's arguments: which screen it starts with.</summary>
+        protected virtual string Argumentos => "";
 
         /// <summary>What the screen holds before the program starts.</summary>
         protected virtual void AntesDeIniciar() { }
@@ -265,6 +274,7 @@ namespace DorleDor.Tests
         public void Dispose()
         {
             if (!proceso.HasExited) proceso.Kill();
+            ftp.Kill();
             Process.Start("kill", xvfb.Id.ToString()).WaitForExit();
             xvfb.WaitForExit();
             Placa1.Detener();
@@ -597,6 +607,70 @@ namespace DorleDor.Tests
             p.Placa2.Cerrar();
             Assert.True(p.Termino(15000), "Termino");
             Assert.Contains(new CleverSCA().CP_CD_LOG_Detallado_Ult_Accesos_POST(p.Servidor.Config(), 50, 2), x => x.Tipo == "ER" && x.Descripcion.Contains("EventoConexion"));
+        }
+    }
+
+    /// <summary>The unattended whitelist import, as the scheduled task starts it (no fingerprint reader).</summary>
+    public class ProgramaImportarLB : Programa
+    {
+        public ProgramaImportarLB() : base("key=\"UtilizaLectorHuella\" value=\"1\"", "key=\"UtilizaLectorHuella\" value=\"0\"") { }
+        protected override string Argumentos => "/importarlb";
+    }
+
+    [Collection("Programa")]
+    public class ImportarLBTests : IClassFixture<ProgramaImportarLB>
+    {
+        private readonly ProgramaImportarLB p;
+
+        public ImportarLBTests(ProgramaImportarLB pPrograma) { p = pPrograma; }
+
+        [Fact]
+        public void ImportacionDesatendidaCargaCadaAccesoEnSusPlacasYTermina()
+        {
+            foreach (Placa placa in new[] { p.Placa1, p.Placa2 })
+            {
+                Assert.NotNull(placa.Esperar("BLOCK|node=1|cause=2", 60000));
+                Assert.NotNull(placa.Esperar("FLUSH_TEMPLATES"));
+                Assert.NotNull(placa.Esperar("FLUSH_TABLE"));
+            }
+            Assert.True(p.Termino(30000));
+            string[] Usuarios(Placa pPlaca) => pPlaca.Vistas.Concat(pPlaca.Lineas).Where(x => x.StartsWith("ADD_USER")).Select(x => x.Split('|')[3]).ToArray();
+            Assert.Equal(new[] { "access=1001", "access=1002", "access=1003", "access=1004", "access=1005", "access=1006" }, Usuarios(p.Placa1));
+            Assert.Equal(new[] { "access=1001", "access=1002", "access=1005", "access=12345678" }, Usuarios(p.Placa2));
+            Assert.Contains(p.Servidor.Pedidos, x => x.StartsWith("CP_SCA_RegistrarLog") && x.Contains("Acceso 2 finalizada. Se importaron: 4"));
+        }
+    }
+
+    /// <summary>The whitelist and fingerprint import from the FTP server (Debian's pyftpdlib serving stubs/ftp).</summary>
+    public class ProgramaImportarLBArch : Programa
+    {
+        protected override string Argumentos => "/importarlbarch";
+    }
+
+    [Collection("Programa")]
+    public class ImportarLBArchTests : IClassFixture<ProgramaImportarLBArch>
+    {
+        private readonly ProgramaImportarLBArch p;
+
+        public ImportarLBArchTests(ProgramaImportarLBArch pPrograma) { p = pPrograma; }
+
+        [Fact]
+        public void ProcesarDescargaPorFtpYSubeSoloHuellasDeLaListaBlanca()
+        {
+            {
+                Assert.NotNull(p.Placa1.Esperar("OPEN", 60000));
+                p.ClicVentana("Importar Lista Blanca", 440, 710);
+                p.Aceptar();
+                Assert.NotNull(p.Placa1.Esperar("FLUSH_TABLE", 20000));
+                Assert.NotNull(p.Placa1.Esperar("FLUSH_TEMPLATES", 20000));
+                string[] huellas = { p.Placa1.Esperar("WRITE_TEMPLATE", 20000), p.Placa1.Esperar("WRITE_TEMPLATE"), p.Placa1.Esperar("WRITE_TEMPLATE") };
+                Assert.Equal(new[] { "access=1001", "access=1001", "access=1005" }, huellas.Select(x => x.Split('|')[3]));
+                // credential 1008 has a fingerprint in the file but is not on the whitelist
+                Assert.Null(p.Placa1.Esperar("WRITE_TEMPLATE", 3000));
+                Assert.True(File.Exists(Path.Combine(p.Bin, "listablanca.csv")));
+                Assert.Equal(File.ReadAllText(Path.Combine(ServidorApi.Raiz, "stubs", "ftp", "huellas.csv")), File.ReadAllText(Path.Combine(p.Bin, "huellas.csv")));
+                p.Aceptar();
+            }
         }
     }
 }

@@ -130,6 +130,13 @@ namespace DorleDor
             // FlagDesinicializarAlSalir, teardown.
             if (HandleEquipoConectado == 0)
             {
+                // This PC's controllers are the boards this form links to.
+                cargarAccesos();
+                cargarControladores();
+                foreach (var controlador in Lista_Controladores)
+                {
+                    ListaPlacasIntelektron.Add(new PlacaIntelektron { Ip = controlador.Intelek_IP, NroNodo = controlador.Intelek_NroNodo, NroSerie = controlador.Nro_Serie, Id_Controlador = controlador.Id_Controlador });
+                }
                 autoInicializacion();
             }
         }

@@ -622,14 +622,17 @@ namespace DorleDor
                 //Me obtiene los registros del acceso cadaAcceso.
                 List<ListasBlancas> ListaBlancaCargar1Acceso = ListaBlancaDescargada.Where(x => x.Id_Acceso == cadaAcceso.Id_Acceso).ToList();
                 cantRegistrosAcceso = ListaBlancaCargar1Acceso.Count();
+                // The grid holds every access's rows one access after another: this access's rows
+                // end at grid row finAcceso.
+                int finAcceso = i - 1 + cantRegistrosAcceso;
 
-                while (i <= cantRegistrosAcceso)
+                while (i <= finAcceso)
                 {
                     //Va a enviar por grupos de clientes.
                     contador = 0;
                     for (int j = 0; j < 5; j++)
                     {
-                        if (i > cantRegistrosAcceso)
+                        if (i > finAcceso)
                         {
                             break;
                         }

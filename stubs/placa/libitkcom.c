@@ -45,7 +45,7 @@ typedef void (*cb_conn)(uintptr_t, uint32_t, uint32_t);
 
 typedef struct { uint32_t access_id; uint8_t id; uint32_t size; uint8_t data[1024]; } Plantilla;
 typedef struct {
-    int fd, closing; uint16_t node; uintptr_t args;
+    int fd, closing, refs; uint16_t node; uintptr_t args;
     cb_user on_user; cb_input on_input; cb_conn on_conn;
     pthread_t reader; pthread_mutex_t mtx;
     uint32_t users[MAX_USERS]; int n_users;
@@ -84,6 +84,17 @@ static Fecha ahora(void)
     return f;
 }
 
+/* The link is freed by the last of its reader thread and itk_close: the program may close a
+ * link from inside one of its callbacks, so itk_close never waits for the reader. */
+static void soltar(Link *l)
+{
+    if (__sync_sub_and_fetch(&l->refs, 1) == 0) {
+        close(l->fd);
+        free(l->tpl);
+        free(l);
+    }
+}
+
 static void *lector(void *p)
 {
     uint32_t h = (uint32_t)(uintptr_t)p;
@@ -113,6 +124,7 @@ static void *lector(void *p)
         }
     }
     if (!l->closing && l->on_conn) l->on_conn(l->args, h, 1);
+    soltar(l);
     return NULL;
 }
 
@@ -136,12 +148,13 @@ uint32_t itk_open(uint32_t *error_code, uint16_t source_node, int8_t packet_prot
     for (uint32_t h = 1; h <= MAX_LINKS; h++) {
         if (links[h]) continue;
         Link *l = calloc(1, sizeof *l);
-        l->fd = fd; l->node = 1; l->args = callback_args;
+        l->fd = fd; l->node = 1; l->args = callback_args; l->refs = 2;
         l->on_user = callback_user; l->on_input = callback_aux_input; l->on_conn = callback_conn;
         l->tpl = calloc(MAX_TEMPLATES, sizeof(Plantilla));
         pthread_mutex_init(&l->mtx, NULL);
         links[h] = l;
         pthread_create(&l->reader, NULL, lector, (void *)(uintptr_t)h);
+        pthread_detach(l->reader);
         *error_code = 0;
         send_line(h, "OPEN|%s", conn_string);
         return h;
@@ -156,13 +169,10 @@ uint32_t itk_close(uint32_t h_link)
     Link *l = L(h_link);
     if (!l) return 1;
     send_line(h_link, "CLOSE");
+    links[h_link] = NULL;
     l->closing = 1;
     shutdown(l->fd, SHUT_RDWR);
-    pthread_join(l->reader, NULL);
-    close(l->fd);
-    links[h_link] = NULL;
-    free(l->tpl);
-    free(l);
+    soltar(l);
     return 0;
 }
 
