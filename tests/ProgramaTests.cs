@@ -657,20 +657,18 @@ namespace DorleDor.Tests
         [Fact]
         public void ProcesarDescargaPorFtpYSubeSoloHuellasDeLaListaBlanca()
         {
-            {
-                Assert.NotNull(p.Placa1.Esperar("OPEN", 60000));
-                p.ClicVentana("Importar Lista Blanca", 440, 710);
-                p.Aceptar();
-                Assert.NotNull(p.Placa1.Esperar("FLUSH_TABLE", 20000));
-                Assert.NotNull(p.Placa1.Esperar("FLUSH_TEMPLATES", 20000));
-                string[] huellas = { p.Placa1.Esperar("WRITE_TEMPLATE", 20000), p.Placa1.Esperar("WRITE_TEMPLATE"), p.Placa1.Esperar("WRITE_TEMPLATE") };
-                Assert.Equal(new[] { "access=1001", "access=1001", "access=1005" }, huellas.Select(x => x.Split('|')[3]));
-                // credential 1008 has a fingerprint in the file but is not on the whitelist
-                Assert.Null(p.Placa1.Esperar("WRITE_TEMPLATE", 3000));
-                Assert.True(File.Exists(Path.Combine(p.Bin, "listablanca.csv")));
-                Assert.Equal(File.ReadAllText(Path.Combine(ServidorApi.Raiz, "stubs", "ftp", "huellas.csv")), File.ReadAllText(Path.Combine(p.Bin, "huellas.csv")));
-                p.Aceptar();
-            }
+            Assert.NotNull(p.Placa1.Esperar("OPEN", 60000));
+            p.ClicVentana("Importar Lista Blanca", 440, 710);
+            p.Aceptar();
+            Assert.NotNull(p.Placa1.Esperar("FLUSH_TABLE", 20000));
+            Assert.NotNull(p.Placa1.Esperar("FLUSH_TEMPLATES", 20000));
+            string[] huellas = { p.Placa1.Esperar("WRITE_TEMPLATE", 20000), p.Placa1.Esperar("WRITE_TEMPLATE"), p.Placa1.Esperar("WRITE_TEMPLATE") };
+            Assert.Equal(new[] { "access=1001", "access=1001", "access=1005" }, huellas.Select(x => x.Split('|')[3]));
+            // credential 1008 has a fingerprint in the file but is not on the whitelist
+            Assert.Null(p.Placa1.Esperar("WRITE_TEMPLATE", 3000));
+            Assert.True(File.Exists(Path.Combine(p.Bin, "listablanca.csv")));
+            Assert.Equal(File.ReadAllText(Path.Combine(ServidorApi.Raiz, "stubs", "ftp", "huellas.csv")), File.ReadAllText(Path.Combine(p.Bin, "huellas.csv")));
+            p.Aceptar();
         }
     }
 }
