@@ -28,7 +28,7 @@ namespace DorleDor.Tests
             Assert.True(controladores[1].Flag_AntiPassBack);
             Assert.Equal((ushort)1, controladores[0].Intelek_NroNodo);
             Assert.Equal("Pileta", controladores[1].Acceso);
-            Assert.Equal(new[] { "D", "H08" }, controladores[1].Lista_Lectores_Conectados.Select(x => x.Tipo_Conversion));
+            Assert.Equal(new[] { "D", "D10" }, controladores[1].Lista_Lectores_Conectados.Select(x => x.Tipo_Conversion));
 
             ConfiguracionesApp otraPc = servidor.Config();
             otraPc.ServidorIP = "10.9.9.9";

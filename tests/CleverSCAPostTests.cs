@@ -44,8 +44,8 @@ namespace DorleDor.Tests
         [Fact]
         public void SinGrabadoSoloDecide()
         {
-            Assert.Equal(1, clever.RegistrarAcceso_SinGrabadoPOST(Acceso(2, 'E', "00BC614E"), servidor.Config()).Flag_Habilitado);
-            Assert.Equal(1, clever.RegistrarAcceso_SinGrabadoPOST(Acceso(2, 'E', "00BC614E"), servidor.Config()).Flag_Habilitado);
+            Assert.Equal(1, clever.RegistrarAcceso_SinGrabadoPOST(Acceso(2, 'E', "0012345678"), servidor.Config()).Flag_Habilitado);
+            Assert.Equal(1, clever.RegistrarAcceso_SinGrabadoPOST(Acceso(2, 'E', "0012345678"), servidor.Config()).Flag_Habilitado);
             Assert.Empty(clever.ObtenerUltimosAccesos(servidor.Config(), 7));
         }
 

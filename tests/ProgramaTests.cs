@@ -445,9 +445,83 @@ namespace DorleDor.Tests
         }
     }
 
+    /// <summary>MetodoComunicacion 0 with the database down: the connection string points at a closed port.</summary>
+    public class ProgramaModoLocalSinBase : Programa
+    {
+        public ProgramaModoLocalSinBase() : base("key=\"MetodoComunicacion\" value=\"1\"", "key=\"MetodoComunicacion\" value=\"0\"", "127.0.0.1,14330", "127.0.0.1,14339") { }
+    }
+
+    /// <summary>MetodoComunicacion 0: SQL Server (its stand-in) answers the access and the name.</summary>
     public class ProgramaModoLocal : Programa
     {
         public ProgramaModoLocal() : base("key=\"MetodoComunicacion\" value=\"1\"", "key=\"MetodoComunicacion\" value=\"0\"") { }
+    }
+
+    [Collection("Programa")]
+    public class ProgramaModoLocalTests : IClassFixture<ProgramaModoLocal>
+    {
+        private readonly ProgramaModoLocal p;
+
+        public ProgramaModoLocalTests(ProgramaModoLocal pPrograma)
+        {
+            p = pPrograma;
+            p.EsperarInicio();
+        }
+
+        [Fact]
+        public void LecturaDecididaPorSqlServer()
+        {
+            CleverSCA clever = new CleverSCA();
+            p.Placa1.Enviar("READ|1|1003|E");
+            Assert.Contains("status=1|msg=BIENVENIDO______|name=LOPEZ MARIA", p.Placa1.Esperar("ANSWER"));
+            Assert.Single(clever.ObtenerUltimosAccesos(p.Servidor.Config(), 3));
+
+            // anti-passback controller: only the decision (SinGrabado), nothing recorded
+            p.Placa2.Enviar("READ|1|1005|E");
+            Assert.Contains("status=1|msg=BIENVENIDO______|name=SOSA LAURA", p.Placa2.Esperar("ANSWER"));
+            Assert.Empty(clever.ObtenerUltimosAccesos(p.Servidor.Config(), 5));
+
+            p.Placa1.Enviar("READ|1|4242|E");
+            Assert.Contains("status=0|msg=La Persona es in", p.Placa1.Esperar("ANSWER"));
+        }
+    }
+
+    /// <summary>The client upload screen; its list comes from SQL Server.</summary>
+    public class ProgramaClientes : Programa
+    {
+        protected override string Argumentos => "/clientes";
+    }
+
+    [Collection("Programa")]
+    public class ClientesTests : IClassFixture<ProgramaClientes>
+    {
+        private readonly ProgramaClientes p;
+
+        public ClientesTests(ProgramaClientes pPrograma) { p = pPrograma; }
+
+        [Fact]
+        public void SubirBorrarYCerrar()
+        {
+            // links to this PC's boards; the upload goes to the last link opened
+            Assert.NotNull(p.Placa1.Esperar("TIME", 60000));
+            Assert.NotNull(p.Placa2.Esperar("TIME", 10000));
+            Thread.Sleep(1500);
+            p.ClicVentana("Importador de Datos", 484, 365);
+            string[] usuarios = Enumerable.Range(0, 7).Select(i => p.Placa2.Esperar("ADD_USER")).ToArray();
+            Assert.Equal(new[] { "DIAZ PEDRO", "GOMEZ ANA", "LOPEZ MARIA", "PEREZ JUAN", "RUIZ CARLOS", "SOSA LAURA", "VEGA SOFIA" }, usuarios.Select(x => x.Split('|')[5].Substring(5)));
+            Assert.Contains("access=12345678", usuarios[6]);
+            p.Aceptar();
+
+            p.Placa1.Limpiar();
+            p.ClicVentana("Importador de Datos", 257, 365);
+            Assert.NotNull(p.Placa1.Esperar("FLUSH_TEMPLATES"));
+            Assert.NotNull(p.Placa1.Esperar("FLUSH_TABLE"));
+            p.Aceptar();
+
+            p.ClicVentana("Importador de Datos", 720, 365);
+            Assert.NotNull(p.Placa1.Esperar("CLOSE"));
+            Assert.True(p.Termino(10000));
+        }
     }
 
     /// <summary>The program started with a system tray on the screen.</summary>
@@ -528,11 +602,11 @@ namespace DorleDor.Tests
     }
 
     [Collection("Programa")]
-    public class ProgramaModoLocalTests : IClassFixture<ProgramaModoLocal>
+    public class ProgramaModoLocalSinBaseTests : IClassFixture<ProgramaModoLocalSinBase>
     {
-        private readonly ProgramaModoLocal p;
+        private readonly ProgramaModoLocalSinBase p;
 
-        public ProgramaModoLocalTests(ProgramaModoLocal pPrograma) { p = pPrograma; }
+        public ProgramaModoLocalSinBaseTests(ProgramaModoLocalSinBase pPrograma) { p = pPrograma; }
 
         [Fact]
         public void SinServidorDeBaseDeDatosNoAbreElMonitor()

@@ -19,6 +19,8 @@ namespace DorleDor.Tests
         public static readonly string Raiz = BuscarRaiz();
         private readonly Process proceso;
         public int Puerto { get; }
+        /// <summary>The SQL Server stand-in's port: the one of the connection strings (tests/App.config, the sample's).</summary>
+        public const int PuertoSql = 14330;
         /// <summary>What the stand-in printed: one line per request, "key data -> status".</summary>
         public readonly System.Collections.Concurrent.ConcurrentQueue<string> Pedidos = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
@@ -28,7 +30,7 @@ namespace DorleDor.Tests
             l.Start();
             Puerto = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
-            proceso = Process.Start(new ProcessStartInfo("python3", $"-u stubs/servidor/servidor_api.py --port {Puerto} --token {Token}")
+            proceso = Process.Start(new ProcessStartInfo("python3", $"-u stubs/servidor/servidor_api.py --port {Puerto} --token {Token} --puerto-sql {PuertoSql}")
             { WorkingDirectory = Raiz, UseShellExecute = false, RedirectStandardOutput = true });
             proceso.OutputDataReceived += (s, e) => { if (e.Data != null) Pedidos.Enqueue(e.Data); };
             proceso.BeginOutputReadLine();
@@ -63,6 +65,8 @@ namespace DorleDor.Tests
 
         public void Dispose()
         {
+            // python3 may be a launcher that starts the interpreter as its child: end that one too
+            Process.Start("pkill", $"-f \"servidor_api.py --port {Puerto} \"").WaitForExit();
             if (!proceso.HasExited) proceso.Kill();
         }
     }

@@ -74,7 +74,7 @@ class Club:
         return list(reversed(filas))[:int(cant)]
 
     def lista_blanca(self, ids_accesos):
-        return [{"Id_Acceso": a, "Razon_Social": c["Razon_Social"], "Credencial_Nro": int(c["Credencial_Nro"], 10 if c["Credencial_Nro"].isdigit() else 16),
+        return [{"Id_Acceso": a, "Razon_Social": c["Razon_Social"], "Credencial_Nro": int(c["Credencial_Nro"]),
                  "Id_Cliente": c["Id_Cliente"], "Mensaje": "Bienvenido " + c["Razon_Social"].split(" ")[-1]}
                 for a in ids_accesos for c in self.clientes if c["Activo"] and a in c["Accesos"]]
 

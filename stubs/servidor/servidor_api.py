@@ -4,7 +4,8 @@ token, db, data (JSON text) and one endpoint key set to "1", and answers
 {"data":...,"status":...,"message":...} with "data" first and no spaces, cut to the shape each caller
 in CapaDatos_PELLEREN.CleverSCA parses. Answers from the store in club.py.
 
-    python3 stubs/servidor/servidor_api.py [--port 8099] [--token TOKEN]   (binds 127.0.0.1 only)
+    python3 stubs/servidor/servidor_api.py [--port 8099] [--token TOKEN] [--puerto-sql 14330]
+binds 127.0.0.1 only, and also starts the SQL Server stand-in (servidor_sql.py) on the same store.
 """
 import argparse
 import datetime
@@ -13,6 +14,7 @@ import sys
 import urllib.parse
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
+import servidor_sql
 from club import Club
 
 CAMPOS_CONTROLADOR = ["Id_Controlador", "Controlador", "Nro_Serie", "Id_Acceso", "Tipo", "Estado", "Intelek_IP", "Intelek_NroNodo",
@@ -142,6 +144,9 @@ if __name__ == "__main__":
     p = argparse.ArgumentParser()
     p.add_argument("--port", type=int, default=8099)
     p.add_argument("--token", default="TOKEN-DORLEDOR")
+    p.add_argument("--puerto-sql", type=int, default=14330)
     a = p.parse_args()
-    print("servidor_api en http://127.0.0.1:%d/" % a.port, flush=True)
-    servir(a.port, a.token)
+    club = Club()
+    servidor_sql.servir(a.puerto_sql, club)
+    print("servidor_api en http://127.0.0.1:%d/, SQL en 127.0.0.1,%d" % (a.port, a.puerto_sql), flush=True)
+    servir(a.port, a.token, club)
