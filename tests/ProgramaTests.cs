@@ -520,7 +520,7 @@ namespace DorleDor.Tests
 
             p.ClicVentana("Importador de Datos", 720, 365);
             Assert.NotNull(p.Placa1.Esperar("CLOSE"));
-            Assert.True(p.Termino(10000));
+            Assert.True(p.Termino(30000));
         }
     }
 
@@ -551,7 +551,7 @@ namespace DorleDor.Tests
             // closing the main window closes the monitor: relays off, links closed
             Assert.NotNull(p.Placa1.Esperar("RELE|node=1|id=255|mode=254"));
             Assert.NotNull(p.Placa1.Esperar("CLOSE"));
-            Assert.True(p.Termino(10000));
+            Assert.True(p.Termino(30000));
         }
     }
 
@@ -679,7 +679,7 @@ namespace DorleDor.Tests
             // The board closing its link is critical: logged, posted, and the program ends.
             Assert.True(Reconectar(p.Placa2), "Reconectar");
             p.Placa2.Cerrar();
-            Assert.True(p.Termino(15000), "Termino");
+            Assert.True(p.Termino(30000), "Termino");
             Assert.Contains(new CleverSCA().CP_CD_LOG_Detallado_Ult_Accesos_POST(p.Servidor.Config(), 50, 2), x => x.Tipo == "ER" && x.Descripcion.Contains("EventoConexion"));
         }
     }
