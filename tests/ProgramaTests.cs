@@ -273,8 +273,8 @@ namespace DorleDor.Tests
 
         public void Dispose()
         {
-            if (!proceso.HasExited) proceso.Kill();
-            ftp.Kill();
+            // kill, not Process.Kill: a program that ended but was not reaped makes Kill throw
+            Process.Start("kill", $"-9 {proceso.Id} {ftp.Id}").WaitForExit();
             Process.Start("kill", xvfb.Id.ToString()).WaitForExit();
             xvfb.WaitForExit();
             Placa1.Detener();
