@@ -66,8 +66,9 @@ namespace DorleDor.Tests
         public void Dispose()
         {
             // python3 may be a launcher that starts the interpreter as its child: end that one too
+            // (kill, not Process.Kill: a process ended but not yet reaped makes Kill throw)
             Process.Start("pkill", $"-f \"servidor_api.py --port {Puerto} \"").WaitForExit();
-            if (!proceso.HasExited) proceso.Kill();
+            Process.Start("kill", $"-9 {proceso.Id}").WaitForExit();
         }
     }
 }
