@@ -260,6 +260,16 @@ namespace DorleDor.Tests
             }
         }
 
+        /// <summary>Whether the window whose title matches pTitulo closed within pMs.</summary>
+        public bool SeCerro(string pTitulo, int pMs)
+        {
+            for (DateTime limite = DateTime.Now.AddMilliseconds(pMs); DateTime.Now < limite; Thread.Sleep(500))
+            {
+                if (Xdotool($"search --onlyvisible --name \"{pTitulo}\"").Trim() == "") return true;
+            }
+            return false;
+        }
+
         /// <summary>Whether the program ended within pMs (a process ended but not yet reaped counts).</summary>
         public bool Termino(int pMs)
         {
@@ -551,7 +561,7 @@ namespace DorleDor.Tests
             // closing the main window closes the monitor: relays off, links closed
             Assert.NotNull(p.Placa1.Esperar("RELE|node=1|id=255|mode=254"));
             Assert.NotNull(p.Placa1.Esperar("CLOSE"));
-            Assert.True(p.Termino(30000));
+            Assert.True(p.SeCerro("^DorleDor - ", 30000));
         }
     }
 
@@ -743,6 +753,12 @@ namespace DorleDor.Tests
             Assert.True(File.Exists(Path.Combine(p.Bin, "listablanca.csv")));
             Assert.Equal(File.ReadAllText(Path.Combine(ServidorApi.Raiz, "stubs", "ftp", "huellas.csv")), File.ReadAllText(Path.Combine(p.Bin, "huellas.csv")));
             p.Aceptar();
+
+            // Cerrar closes the links and the screen
+            p.Placa1.Limpiar();
+            p.ClicVentana("Importar Lista Blanca", 800, 711);
+            Assert.NotNull(p.Placa1.Esperar("CLOSE"));
+            Assert.True(p.Termino(30000));
         }
     }
 }
