@@ -1,7 +1,6 @@
 """Stand-in for the club's database: a small in-memory store seeded from datos_club.json, and the
 access decision that the club's stored procedure CP_SCA_RegistrarAcceso makes. The web API stand-in
 (servidor_api.py) answers from it; a SQL Server stand-in can share it."""
-import datetime
 import json
 import os
 import threading

@@ -10,7 +10,6 @@ binds 127.0.0.1 only, and also starts the SQL Server stand-in (servidor_sql.py) 
 import argparse
 import datetime
 import json
-import sys
 import urllib.parse
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
