@@ -157,7 +157,8 @@ namespace DorleDor.Tests
             {
                 if (placa.Vistas.Any(x => x.StartsWith("TIME"))) continue;
                 Assert.NotNull(placa.Esperar("TIME", 60000));
-                Assert.Contains(placa.Vistas, x => x.StartsWith("RCV_TIMEOUT|2000"));
+                Assert.Contains(placa.Vistas, x => x.StartsWith("RCV_TIMEOUT|2500"));
+                Assert.Contains(placa.Vistas, x => x.StartsWith("SND_TIMEOUT|3000"));
                 Assert.Contains(placa.Vistas, x => x.StartsWith("DISPLAY") && x.Contains("Norvalen"));
                 Assert.Contains(placa.Vistas, x => x.StartsWith("RELE"));
                 // the boards are set up while the monitor loads; it is on screen a moment later

@@ -180,7 +180,7 @@ namespace DorleDor
                 row.Cells[8].Value = objEntidadPlacaIntelektron.Intelek_Puerto_Host;
                 row.Cells[9].Value = objEntidadPlacaIntelektron.Intelek_Timeout_Envio;
                 row.Cells[10].Value = objEntidadPlacaIntelektron.Intelek_Timeout_Recepcion;
-                row.Cells[11].Value = objEntidadPlacaIntelektron.Intelek_Timeout_Recepcion;
+                row.Cells[11].Value = objEntidadPlacaIntelektron.Intelek_Timeout_EnvioKA;
                 row.Cells[12].Value = objEntidadPlacaIntelektron.Intelek_Cant_ReintKA;
                 row.Cells[13].Value = objEntidadPlacaIntelektron.Intelek_Cred_Tipo;
                 row.Cells[14].Value = objEntidadPlacaIntelektron.Intelek_Flag_Ent_Huella;
@@ -497,7 +497,7 @@ namespace DorleDor
                 if (objEntidadPlacaIntelektron.Handle != 0)
                 {
                     result = itk_set_snd_timeout(objEntidadPlacaIntelektron.Handle,
-                        objEntidadPlacaIntelektron.Intelek_Timeout_Recepcion);
+                        (uint)objEntidadPlacaIntelektron.Intelek_Timeout_Envio);
                 }
             }
         }

@@ -406,7 +406,7 @@ namespace DorleDor
                 filaGrilla.Cells[8].Value = objEntidadControlador.Intelek_Puerto_Host;
                 filaGrilla.Cells[9].Value = objEntidadControlador.Intelek_Timeout_Envio;
                 filaGrilla.Cells[10].Value = objEntidadControlador.Intelek_Timeout_Recepcion;
-                filaGrilla.Cells[11].Value = objEntidadControlador.Intelek_Timeout_Recepcion;
+                filaGrilla.Cells[11].Value = objEntidadControlador.Intelek_Timeout_EnvioKA;
                 filaGrilla.Cells[12].Value = objEntidadControlador.Intelek_Cant_ReintKA;
                 filaGrilla.Cells[13].Value = objEntidadControlador.Intelek_Cred_Tipo;
                 filaGrilla.Cells[14].Value = objEntidadControlador.Intelek_Flag_Ent_Huella;
