@@ -52,6 +52,8 @@ namespace DorleDor.Tests
         [Fact]
         public void ReportesDeEntradasSalidasYUltimosAccesosDelCliente()
         {
+            // the reports leave the console's input alone
+            Console.SetIn(new System.IO.StringReader("sigue\n"));
             clever.RegistrarAccesoPOST(Acceso(1, 'E', "1006"), servidor.Config());
             clever.RegistrarAccesoPOST(Acceso(1, 'S', "1006"), servidor.Config());
 
@@ -69,16 +71,19 @@ namespace DorleDor.Tests
             var filtro = clever.CP_CD_ES_Rpt_Global_Ult_Accesos_Filtro_POST(servidor.Config(), 1, 1);
             Assert.Single(filtro);
             Assert.Equal("1006", filtro[0].Id_Tarjeta);
+            Assert.Equal("sigue", Console.In.ReadLine());
         }
 
         [Fact]
         public void LogGrabadoSeConsultaElMasNuevoPrimero()
         {
+            Console.SetIn(new System.IO.StringReader("sigue\n"));
             clever.RegistrarLogErrorPOST("primero, con [corchetes]", "IN", 2, servidor.Config());
             clever.RegistrarLogErrorPOST("segundo", "ER", 2, servidor.Config());
             var log = clever.CP_CD_LOG_Detallado_Ult_Accesos_POST(servidor.Config(), 5, 2);
             Assert.Equal(new[] { "segundo", "primero, con [corchetes)" }, log.Select(x => x.Descripcion));
             Assert.Equal("ER", log[0].Tipo);
+            Assert.Equal("sigue", Console.In.ReadLine());
         }
 
         [Fact]
@@ -88,6 +93,9 @@ namespace DorleDor.Tests
             Assert.Equal(4, clever.ObtenerId_ClientePOST("22777888", servidor.Config()));
             Assert.Equal(0, clever.ObtenerId_ClientePOST("nadie", servidor.Config()));
             Assert.Equal("Cuota adeudada", clever.ObtenerDatosAdicionalesPOST(2, servidor.Config()));
+            // a name and additional data with a comma in them
+            Assert.Equal("MORA, LUIS", clever.ObtenerApeNomClientePOST(8, servidor.Config()));
+            Assert.Equal("Baja, cuota adeudada", clever.ObtenerDatosAdicionalesPOST(8, servidor.Config()));
         }
 
         [Fact]

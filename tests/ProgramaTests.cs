@@ -111,7 +111,7 @@ namespace DorleDor.Tests
         public readonly Placa Placa2 = new Placa("127.0.0.2", 3001);
         private readonly Process proceso;
         private readonly Process xvfb;
-        private readonly Process ftp;
+        private Process ftp;
         private readonly string display;
         public readonly string Bin;
 
@@ -128,11 +128,7 @@ namespace DorleDor.Tests
             string cfg = Path.Combine(Bin, "DorleDor.exe.config");
             File.WriteAllText(cfg, File.ReadAllText(Path.Combine(ServidorApi.Raiz, "003_DorleDor", "obj", "Debug", "net48", "DorleDor.exe.config")).Replace("http://127.0.0.1:8099/", Servidor.Config().ServidorPOST).Replace("TOKEN-DORLEDOR", ServidorApi.Token));
             for (int i = 0; i < pCambios.Length; i += 2) File.WriteAllText(cfg, File.ReadAllText(cfg).Replace(pCambios[i], pCambios[i + 1]));
-            // The FTP server of the whitelist files, as the start script would start it
-            ftp = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p 21 -d stubs/ftp -u \"<FTP_USER>\" -P \"<FTP_PASSWORD>\"")
-            { WorkingDirectory = ServidorApi.Raiz, UseShellExecute = false, RedirectStandardError = true });
-            ftp.ErrorDataReceived += (s, e) => { };
-            ftp.BeginErrorReadLine();
+            IniciarFtp();
             // An X server of its own, so that the test can click the program's buttons
             int n = 150;
             while (File.Exists("/tmp/.X" + n + "-lock")) n++;
@@ -149,6 +145,18 @@ namespace DorleDor.Tests
             proceso = Process.Start(psi);
         }
 
+
+        /// <summary>The FTP server of the whitelist files, as the start script would start it.</summary>
+        public void IniciarFtp()
+        {
+            ftp = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p 21 -d stubs/ftp -u \"<FTP_USER>\" -P \"<FTP_PASSWORD>\"")
+            { WorkingDirectory = ServidorApi.Raiz, UseShellExecute = false, RedirectStandardError = true });
+            ftp.ErrorDataReceived += (s, e) => { };
+            ftp.BeginErrorReadLine();
+            Thread.Sleep(1000);
+        }
+
+        public void DetenerFtp() { Process.Start("kill", $"-9 {ftp.Id}").WaitForExit(); }
 
         /// <summary>Start: both boards linked and set up (timeouts, start message, relays off, clock).</summary>
         public void EsperarInicio()
@@ -448,11 +456,21 @@ namespace DorleDor.Tests
             p.ClicPantalla(549, 467);
             p.Aceptar();
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(config), "<EncryptedData>").Count);
+            // the edit stays through a change of mode and back
+            p.Placa1.Limpiar();
+            p.Clic(183, 25);
+            p.Aceptar();
+            Assert.NotNull(p.Placa1.Esperar("TIME"));
+            p.Clic(58, 25);
+            p.Aceptar();
+            p.Placa1.Limpiar();
+            Assert.NotNull(p.Placa1.Esperar("TIME"));
             p.Clic(725, 25);
             p.Escribir("admin-dorledor");
             p.ClicPantalla(640, 467);
             p.Aceptar();
             Assert.Contains("key=\"LogNivel\" value=\"3\"", File.ReadAllText(plano));
+            Assert.Contains("key=\"ModoOperacion\" value=\"N\"", File.ReadAllText(plano));
         }
     }
 
@@ -521,6 +539,8 @@ namespace DorleDor.Tests
             string[] usuarios = Enumerable.Range(0, 7).Select(i => p.Placa2.Esperar("ADD_USER")).ToArray();
             Assert.Equal(new[] { "DIAZ PEDRO", "GOMEZ ANA", "LOPEZ MARIA", "PEREZ JUAN", "RUIZ CARLOS", "SOSA LAURA", "VEGA SOFIA" }, usuarios.Select(x => x.Split('|')[5].Substring(5)));
             Assert.Contains("access=12345678", usuarios[6]);
+            // batches of five: each user keeps its own id
+            Assert.Equal(Enumerable.Range(1, 7).Select(n => $"id={n}"), usuarios.Select(x => x.Split('|')[2]));
             p.Aceptar();
 
             p.Placa1.Limpiar();
@@ -609,6 +629,53 @@ namespace DorleDor.Tests
             p.ClicPantalla(640, 467);
             p.Aceptar();
             Assert.Contains("key=\"FechaEvento\" value=\"" + DateTime.Now.AddDays(1).ToString("dd/MM/yyyy") + " 20:00\"", File.ReadAllText(Path.Combine(p.Bin, "DorleDor.exe.config.plano")));
+        }
+    }
+
+    /// <summary>A key of the config left empty.</summary>
+    public class ProgramaClaveVacia : Programa
+    {
+        public ProgramaClaveVacia() : base("key=\"LogNivel\" value=\"0\"", "key=\"LogNivel\" value=\"\"") { }
+    }
+
+    [Collection("Programa")]
+    public class ProgramaClaveVaciaTests : IClassFixture<ProgramaClaveVacia>
+    {
+        private readonly ProgramaClaveVacia p;
+
+        public ProgramaClaveVaciaTests(ProgramaClaveVacia pPrograma) { p = pPrograma; }
+
+        [Fact]
+        public void UnaClaveVaciaSeInformaAntesDeTerminar()
+        {
+            Assert.False(p.Termino(12000));
+            p.Aceptar();
+            Assert.True(p.Termino(10000));
+            Assert.Null(p.Placa1.Esperar("OPEN", 100));
+        }
+    }
+
+    /// <summary>No messages on the boards' displays; the whitelist still loads online.</summary>
+    public class ProgramaSinMensajesDisplay : Programa
+    {
+        public ProgramaSinMensajesDisplay() : base("key=\"FlagMuestraMensajesDisplay\" value=\"1\"", "key=\"FlagMuestraMensajesDisplay\" value=\"0\"") { }
+    }
+
+    [Collection("Programa")]
+    public class ProgramaSinMensajesDisplayTests : IClassFixture<ProgramaSinMensajesDisplay>
+    {
+        private readonly ProgramaSinMensajesDisplay p;
+
+        public ProgramaSinMensajesDisplayTests(ProgramaSinMensajesDisplay pPrograma) { p = pPrograma; }
+
+        [Fact]
+        public void LaLecturaSeRespondeYCargaLaListaBlanca()
+        {
+            Assert.NotNull(p.Placa1.Esperar("TIME", 60000));
+            Thread.Sleep(1500);
+            p.Placa1.Enviar("READ|1|1001|E");
+            Assert.Contains("status=1", p.Placa1.Esperar("ANSWER"));
+            Assert.Contains("access=1001|status=1|name=GOMEZ ANA|msg=BIENVENIDO______", p.Placa1.Esperar("ADD_USER"));
         }
     }
 
@@ -719,9 +786,14 @@ namespace DorleDor.Tests
                 Assert.NotNull(placa.Esperar("FLUSH_TABLE"));
             }
             Assert.True(p.Termino(30000));
-            string[] Usuarios(Placa pPlaca) => pPlaca.Vistas.Concat(pPlaca.Lineas).Where(x => x.StartsWith("ADD_USER")).Select(x => x.Split('|')[3]).ToArray();
-            Assert.Equal(new[] { "access=1001", "access=1002", "access=1003", "access=1004", "access=1005", "access=1006" }, Usuarios(p.Placa1));
-            Assert.Equal(new[] { "access=1001", "access=1002", "access=1005", "access=12345678" }, Usuarios(p.Placa2));
+            string[] Lineas(Placa pPlaca) => pPlaca.Vistas.Concat(pPlaca.Lineas).ToArray();
+            // each access's members in order, with ids from 1, whatever order the list came in
+            string[] Usuarios(Placa pPlaca) => Lineas(pPlaca).Where(x => x.StartsWith("ADD_USER")).Select(x => string.Join("|", x.Split('|').Skip(2).Take(2))).ToArray();
+            string[] Esperados(params int[] pCredenciales) => pCredenciales.Select((c, n) => $"id={n + 1}|access={c}").ToArray();
+            Assert.Equal(Esperados(1001, 1002, 1003, 1004, 1005, 1006), Usuarios(p.Placa1));
+            Assert.Equal(Esperados(1001, 1002, 1005, 12345678), Usuarios(p.Placa2));
+            // the turnstiles unblock once, after the last access is loaded
+            Assert.Equal("BLOCK|node=1|cause=0", Lineas(p.Placa2).SkipWhile(x => !x.StartsWith("FLUSH_TABLE")).Skip(5).Single());
             Assert.Contains(p.Servidor.Pedidos, x => x.StartsWith("CP_SCA_RegistrarLog") && x.Contains("Acceso 2 finalizada. Se importaron: 4"));
         }
     }
@@ -743,9 +815,21 @@ namespace DorleDor.Tests
         public void ProcesarDescargaPorFtpYSubeSoloHuellasDeLaListaBlanca()
         {
             Assert.NotNull(p.Placa1.Esperar("OPEN", 60000));
+
+            // with the FTP server down the download fails: the screen says so and stays, and Procesar starts again
+            p.DetenerFtp();
+            p.ClicVentana("Importar Lista Blanca", 440, 710);
+            p.Aceptar();
+            p.Aceptar();
+            Assert.False(p.Termino(3000));
+            Assert.Null(p.Placa1.Esperar("BLOCK", 100));
+            p.IniciarFtp();
+
             p.ClicVentana("Importar Lista Blanca", 440, 710);
             p.Aceptar();
             Assert.NotNull(p.Placa1.Esperar("FLUSH_TABLE", 20000));
+            // batches of five: each member keeps its own id
+            Assert.Equal(Enumerable.Range(1, 6).Select(n => $"id={n}"), Enumerable.Range(0, 6).Select(n => p.Placa1.Esperar("ADD_USER").Split('|')[2]));
             Assert.NotNull(p.Placa1.Esperar("FLUSH_TEMPLATES", 20000));
             string[] huellas = { p.Placa1.Esperar("WRITE_TEMPLATE", 20000), p.Placa1.Esperar("WRITE_TEMPLATE"), p.Placa1.Esperar("WRITE_TEMPLATE") };
             Assert.Equal(new[] { "access=1001", "access=1001", "access=1005" }, huellas.Select(x => x.Split('|')[3]));

@@ -825,9 +825,9 @@ namespace CapaDatos_PELLEREN
                         //Comienzo el tratamiento del dato devuelto en la RTA. TIENE QUE SER EXACTO AL RETORNO QUE TIRA EL POST
                         responseString2 = Encoding.UTF8.GetString(responseData);
                         responseString2 = responseString2.Trim();
-                        responseString2 = responseString2.Split(',')[0];
-                        // Same {"data": strip after cutting at the first comma. A name that
-                        // contains a comma is cut there, and the cut text is not valid JSON.
+                        // Cut just after the data object, at its closing brace, so a name with a
+                        // comma such as "PEREZ, JUAN" stays whole; then the same {"data": strip.
+                        responseString2 = responseString2.Substring(0, responseString2.IndexOf("},") + 1);
                         responseString2 = responseString2.Remove(0, 8);
 
                         responseString2 = "[" + responseString2 + "]";
@@ -1246,9 +1246,9 @@ namespace CapaDatos_PELLEREN
                         //Comienzo el tratamiento del dato devuelto en la RTA. TIENE QUE SER EXACTO AL RETORNO QUE TIRA EL POST
                         responseString2 = Encoding.UTF8.GetString(responseData);
                         responseString2 = responseString2.Trim();
-                        // Cut at the first comma, so additional data containing a comma is
-                        // truncated there and will not parse.
-                        responseString2 = responseString2.Split(',')[0];
+                        // Cut just after the data object, as ObtenerApeNomClientePOST does, so
+                        // additional data containing a comma stays whole.
+                        responseString2 = responseString2.Substring(0, responseString2.IndexOf("},") + 1);
                         responseString2 = responseString2.Remove(0, 8);
                         responseString2 = "[" + responseString2 + "]";
 
@@ -1608,7 +1608,6 @@ namespace CapaDatos_PELLEREN
             parametros["data"] = @"{""pCantUltRegistros"":""" + pCantRegistros.ToString() + @""",""pId_Acceso"":""" + pId_Acceso.ToString() + @"""}";
             // The data text is written to the debug output before the call.
             Debug.WriteLine("Enviado: "+parametros["data"]);
-            Console.ReadLine();
 
             try
             {
@@ -1719,7 +1718,6 @@ namespace CapaDatos_PELLEREN
             parametros["db"] = pNombreBD;//variable que envio por parámetro la base de datos            
             parametros["data"] = @"{""pCantUltRegistros"":""" + pCantRegistros.ToString() + @""",""pId_Acceso"":""" + pId_Acceso.ToString() + @"""}";
             Debug.WriteLine("Enviado: " + parametros["data"]);
-            Console.ReadLine();
 
             try
             {
@@ -1823,7 +1821,6 @@ namespace CapaDatos_PELLEREN
             parametros["db"] = pNombreBD;//variable que envio por parámetro la base de datos            
             parametros["data"] = @"{""pCantUltRegistros"":""" + pCantRegistros.ToString() + @""",""pId_Acceso"":""" + pId_Acceso.ToString() + @"""}";
             Debug.WriteLine("Enviado: " + parametros["data"]);
-            Console.ReadLine();
 
             try
             {

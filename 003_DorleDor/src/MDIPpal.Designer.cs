@@ -231,11 +231,13 @@ namespace DorleDor
                 ObjEntidadConfigApp.ModoOperacion = config.AppSettings.Settings["ModoOperacion"].Value;
                 ObjEntidadConfigApp.MolineteRelayConfig = Convert.ToInt32(config.AppSettings.Settings["MolineteRelayConfig"].Value);
 
+                ObjEntidadConfigApp.FechaEvento = Convert.ToDateTime(config.AppSettings.Settings["FechaEvento"].Value);
+                this.lblFechaEvento.Text = "Fecha del Evento: " + ObjEntidadConfigApp.FechaEvento.ToString("dd/MM/yyyy HH:mm");
                 if (config.AppSettings.Settings["ModoEvento"].Value == "S")
                 {
                     ObjEntidadConfigApp.ModoEvento = true;
                     btnCambiarFechaEvento.Visible = true;
-                    this.lblModoEvento.Text += "ESTADIO";
+                    this.lblModoEvento.Text = "MODO" + "ESTADIO";
                     this.lblFechaEvento.Visible = true;
                     MensajeInfo = "Inicializó el programa: " + this.Text + " desde PC Host: " + Environment.MachineName + " en Modo Evento. " + this.lblFechaEvento.Text;
                 }
@@ -243,11 +245,9 @@ namespace DorleDor
                 {
                     ObjEntidadConfigApp.ModoEvento = false;
                     btnCambiarFechaEvento.Visible = false;
-                    this.lblModoEvento.Text += "SEDE";
+                    this.lblModoEvento.Text = "MODO" + "SEDE";
                     MensajeInfo = "Inicializó el programa: " + this.Text + " desde PC Host: " + Environment.MachineName + " en Modo Sede.";
                 }
-                ObjEntidadConfigApp.FechaEvento = Convert.ToDateTime(config.AppSettings.Settings["FechaEvento"].Value);
-                this.lblFechaEvento.Text += ObjEntidadConfigApp.FechaEvento.ToString("dd/MM/yyyy HH:mm");
                 ObjEntidadConfigApp.ServidorLB = config.AppSettings.Settings["ServidorLB"].Value;
                 ObjEntidadConfigApp.RutaLocalListaBlanca = config.AppSettings.Settings["RutaLocalListaBlanca"].Value;
                 ObjEntidadConfigApp.NroAccesoListaBlanca = Convert.ToInt32(config.AppSettings.Settings["NroAccesoListaBlanca"].Value);
@@ -271,8 +271,9 @@ namespace DorleDor
                 }
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MessageBox.Show("ERROR. Clase: MDIPpal. Metodo: cargarConfiguraciones(). Excepcion: " + e.Message);
                 Environment.Exit(1);
             }
         }
@@ -358,7 +359,7 @@ namespace DorleDor
                 if (Lista_Accesos.Count() == 0)
                 {
                     MessageBox.Show("ERROR. Esta PC: " + Environment.MachineName + " no controla ningún molinete.\nControle la configuración en TalviVex A.C.");
-                    Application.Exit();
+                    Environment.Exit(1);
                 }
             }
             catch (Exception e)
@@ -504,6 +505,8 @@ namespace DorleDor
             {
                 MessageBox.Show("Para que se active el MODO PÁNICO deberá resetear todas las placas desde el botón 'Resetear Placas'");
             }
+            //Relee el archivo: el inicio y el modo Admin lo reescriben después de abrirlo
+            config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             config.AppSettings.Settings["ModoOperacion"].Value = pModoOperacion;
             config.Save(ConfigurationSaveMode.Modified);
             foreach (Form childForm in this.MdiChildren)
@@ -624,10 +627,11 @@ namespace DorleDor
                     MessageBox.Show("Configuración protegida nuevamente.", "Admin",
                                     MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
-                catch
+                catch (Exception ex)
                 {
                     var res = MessageBox.Show(
                         "Se detectaron cambios en la configuración mientras estaba abierta.\n" +
+                        "Detalle: " + ex.Message + "\n" +
                         "Para aplicar los cambios de forma segura es necesario cerrar y reiniciar la aplicación.\n\n" +
                         "¿Querés cerrar y reiniciar ahora?",
                         "Reinicio necesario",
@@ -689,6 +693,7 @@ namespace DorleDor
             form.CancelButton = btnCancel;
 
             var res = form.ShowDialog() == DialogResult.OK ? txt.Text : null;
+            form.Dispose();
             return res;
         }
 

@@ -1035,7 +1035,7 @@ namespace DorleDor
             int cant_usuarios;
             string retorno;
             string question_text = "users";           // Obtiene la cantidad de registros almacenados en la tabla de usuarios
-            StringBuilder answer = new StringBuilder();
+            StringBuilder answer = new StringBuilder(256);
             uint link_timeout;
             
             cant_usuarios = 0;
@@ -1474,14 +1474,14 @@ namespace DorleDor
                                 Enums.MaskFieldEnum.ACCESS_CONTROL_MASK |
                                 Enums.MaskFieldEnum.SCHEDULE_ID_MASK);      // Mascara de la estructura de Usuario
 
-                            if (RespEventUsuario.user_info.user_msg.Length < 16)
+                            if (ListaControladores[controlador_Indice].Ult_Respuesta_Acceso_Recibida.Mensaje.Length < 16)
                             {
-                                Usuario.user_msg = RespEventUsuario.user_info.user_msg;
+                                Usuario.user_msg = ListaControladores[controlador_Indice].Ult_Respuesta_Acceso_Recibida.Mensaje;
                                 Usuario.user_msg = Usuario.user_msg.PadRight(16, '_');
                             }
                             else
                             {
-                                Usuario.user_msg = RespEventUsuario.user_info.user_msg.Substring(0, 15);
+                                Usuario.user_msg = ListaControladores[controlador_Indice].Ult_Respuesta_Acceso_Recibida.Mensaje.Substring(0, 16);
                             }
                         }
                         #endregion
@@ -1799,96 +1799,106 @@ namespace DorleDor
         /// <summary>
         /// Sync started by button. The flag keeps the timer out and makes the read callback drop
         /// reads until it is cleared. Controller ids go as a comma list with a trailing comma, e.g.
-        /// "3,7,12,".
+        /// "3,7,12,". On any exception the turnstiles are unblocked and the flag is cleared, as in
+        /// the timer's sync.
         /// </summary>
         private void btnSincNovedadesLB_Click(object sender, EventArgs e)
         {
             string Controladores = "";
             List<Listas_Blancas_Novedades> Listas_Blancas_Novedades = new List<Listas_Blancas_Novedades>();
-            if (Flag_En_Proceso_Sincronizacion == false)
+            try
             {
-                Flag_En_Proceso_Sincronizacion = true;
-                foreach (var objEntidadPlacaIntelektron in ListaControladores)
+                if (Flag_En_Proceso_Sincronizacion == false)
                 {
-                    Controladores = Controladores + objEntidadPlacaIntelektron.Id_Controlador.ToString() + ",";
-                }
-                Listas_Blancas_Novedades = ObjLogicaCleverSCA.DescargarNovedadesPOST(ObjEntidadConfigApp, Controladores);
-
-                // Turnstiles are blocked only when there are changes, but desbloquearMolinetes
-                // runs in both cases.
-                if (Listas_Blancas_Novedades.Count > 0)
-                {
-                    bloquearMolinetes();
-
-                    foreach (var objEntidadNovedad in Listas_Blancas_Novedades)
+                    Flag_En_Proceso_Sincronizacion = true;
+                    foreach (var objEntidadPlacaIntelektron in ListaControladores)
                     {
-                        CD_Controladores objControlador = new CD_Controladores();
-                        // Each change's Id_Controlador must be in ListaControladores. Otherwise
-                        // Find returns null and the next use throws.
-                        objControlador = ListaControladores.Find(x => x.Id_Controlador == objEntidadNovedad.Id_Controlador);
-                        Estructuras.Usuario Usuario;
-                        Usuario = new Estructuras.Usuario();
-                        // The previous credential is deleted first. Credential numbers must be
-                        // decimal text for Convert.ToUInt32.
-                        Usuario.access_id = Convert.ToUInt32(objEntidadNovedad.Credencial_Nro_Anterior);
-                        Usuario.user_name = objEntidadNovedad.Razon_Social;
+                        Controladores = Controladores + objEntidadPlacaIntelektron.Id_Controlador.ToString() + ",";
+                    }
+                    Listas_Blancas_Novedades = ObjLogicaCleverSCA.DescargarNovedadesPOST(ObjEntidadConfigApp, Controladores);
 
-                        borrarUsuario(Usuario, objControlador.Handle, objControlador.Intelek_NroNodo);
+                    // Turnstiles are blocked only when there are changes, but desbloquearMolinetes
+                    // runs in both cases.
+                    if (Listas_Blancas_Novedades.Count > 0)
+                    {
+                        bloquearMolinetes();
 
-                        if (ObjEntidadConfigApp.UtilizaLectorHuella == true)
+                        foreach (var objEntidadNovedad in Listas_Blancas_Novedades)
                         {
-                            borraHuellaLector(Usuario.access_id);
-                        }
+                            CD_Controladores objControlador = new CD_Controladores();
+                            // Each change's Id_Controlador must be in ListaControladores. Otherwise
+                            // Find returns null and the next use throws.
+                            objControlador = ListaControladores.Find(x => x.Id_Controlador == objEntidadNovedad.Id_Controlador);
+                            Estructuras.Usuario Usuario;
+                            Usuario = new Estructuras.Usuario();
+                            // The previous credential is deleted first. Credential numbers must be
+                            // decimal text for Convert.ToUInt32.
+                            Usuario.access_id = Convert.ToUInt32(objEntidadNovedad.Credencial_Nro_Anterior);
+                            Usuario.user_name = objEntidadNovedad.Razon_Social;
 
-                        #region "Acanar el acceso contra la API"
-
-                        // Acomodar el registro para enviar al Servidor
-                        AccesoCleverSCA ObjEntidadAccesCleverSCA = new AccesoCleverSCA();
-                        RespuestaCleverSCA ObjEntidadRespuestaCleverSCA = new RespuestaCleverSCA();
-
-                        ObjEntidadAccesCleverSCA.Id_Controlador = objEntidadNovedad.Id_Controlador;
-                        ObjEntidadAccesCleverSCA.TipoAcceso = 'E';
-                        ObjEntidadAccesCleverSCA.Fecha = DateTime.Now;
-                        // 1900-01-01 is the FechaEvento sent here; the timer sends the same value.
-                        ObjEntidadAccesCleverSCA.FechaEvento = Convert.ToDateTime("1900-01-01");
-                        ObjEntidadAccesCleverSCA.Tag = objEntidadNovedad.Credencial_Nro;
-
-                        // The sync asks through the SinGrabado call, and the reply only decides
-                        // whether the user is added back.
-                        ObjEntidadRespuestaCleverSCA = ObjLogicaCleverSCA.RegistrarAcceso_SinGrabadoPOST(ObjEntidadAccesCleverSCA, ObjEntidadConfigApp);
-
-                        #endregion
-
-                        if (ObjEntidadRespuestaCleverSCA.Flag_Habilitado == 1)
-                        {
-                            Usuario.user_msg = ObjEntidadRespuestaCleverSCA.Mensaje;
-                            Usuario.user_msg = Usuario.user_msg.PadRight(16, '_');
-                            // access_id switches from the previous credential to the current one
-                            // before the add.
-                            Usuario.access_id = Convert.ToUInt32(objEntidadNovedad.Credencial_Nro);
-
-                            agregarUsuario(Usuario, Usuario.user_name, objControlador.Handle, objControlador.Intelek_NroNodo);
+                            borrarUsuario(Usuario, objControlador.Handle, objControlador.Intelek_NroNodo);
 
                             if (ObjEntidadConfigApp.UtilizaLectorHuella == true)
                             {
-                                if (objEntidadNovedad.Flag_Tiene_Huella > 0)
+                                borraHuellaLector(Usuario.access_id);
+                            }
+
+                            #region "Acanar el acceso contra la API"
+
+                            // Acomodar el registro para enviar al Servidor
+                            AccesoCleverSCA ObjEntidadAccesCleverSCA = new AccesoCleverSCA();
+                            RespuestaCleverSCA ObjEntidadRespuestaCleverSCA = new RespuestaCleverSCA();
+
+                            ObjEntidadAccesCleverSCA.Id_Controlador = objEntidadNovedad.Id_Controlador;
+                            ObjEntidadAccesCleverSCA.TipoAcceso = 'E';
+                            ObjEntidadAccesCleverSCA.Fecha = DateTime.Now;
+                            // 1900-01-01 is the FechaEvento sent here; the timer sends the same value.
+                            ObjEntidadAccesCleverSCA.FechaEvento = Convert.ToDateTime("1900-01-01");
+                            ObjEntidadAccesCleverSCA.Tag = objEntidadNovedad.Credencial_Nro;
+
+                            // The sync asks through the SinGrabado call, and the reply only decides
+                            // whether the user is added back.
+                            ObjEntidadRespuestaCleverSCA = ObjLogicaCleverSCA.RegistrarAcceso_SinGrabadoPOST(ObjEntidadAccesCleverSCA, ObjEntidadConfigApp);
+
+                            #endregion
+
+                            if (ObjEntidadRespuestaCleverSCA.Flag_Habilitado == 1)
+                            {
+                                Usuario.user_msg = ObjEntidadRespuestaCleverSCA.Mensaje;
+                                Usuario.user_msg = Usuario.user_msg.PadRight(16, '_');
+                                // access_id switches from the previous credential to the current one
+                                // before the add.
+                                Usuario.access_id = Convert.ToUInt32(objEntidadNovedad.Credencial_Nro);
+
+                                agregarUsuario(Usuario, Usuario.user_name, objControlador.Handle, objControlador.Intelek_NroNodo);
+
+                                if (ObjEntidadConfigApp.UtilizaLectorHuella == true)
                                 {
-                                    List<Clientes_HD> Clientes_HD = new List<Clientes_HD>();
-                                    Clientes_HD = ObjLogicaCleverSCA.Descargar_Clientes_HuellasPOST(ObjEntidadConfigApp, objEntidadNovedad.Id_Cliente, objEntidadNovedad.Credencial_Nro);
-                                    foreach (var objEntidadClientes_HD in Clientes_HD)
+                                    if (objEntidadNovedad.Flag_Tiene_Huella > 0)
                                     {
-                                        subeHuellaALector(Convert.ToUInt32(objEntidadClientes_HD.Credencial_Nro), objEntidadClientes_HD.Nro, objEntidadClientes_HD.Huella);
+                                        List<Clientes_HD> Clientes_HD = new List<Clientes_HD>();
+                                        Clientes_HD = ObjLogicaCleverSCA.Descargar_Clientes_HuellasPOST(ObjEntidadConfigApp, objEntidadNovedad.Id_Cliente, objEntidadNovedad.Credencial_Nro);
+                                        foreach (var objEntidadClientes_HD in Clientes_HD)
+                                        {
+                                            subeHuellaALector(Convert.ToUInt32(objEntidadClientes_HD.Credencial_Nro), objEntidadClientes_HD.Nro, objEntidadClientes_HD.Huella);
+                                        }
                                     }
                                 }
                             }
                         }
                     }
+                    desbloquearMolinetes();
+                    // The flag is cleared only after this modal box closes, so reads stay dropped
+                    // while it is open.
+                    MessageBox.Show("Finalizó la sincronización de las novedades");
+                    Flag_En_Proceso_Sincronizacion = false;
                 }
+            }
+            catch (Exception ex)
+            {
                 desbloquearMolinetes();
-                // The flag is cleared only after this modal box closes, so reads stay dropped
-                // while it is open.
-                MessageBox.Show("Finalizó la sincronización de las novedades");
                 Flag_En_Proceso_Sincronizacion = false;
+                MessageBox.Show("ERROR. Ventana: frmCleverIntelekSCA2. Método: btnSincNovedadesLB_Click. Detalle: " + ex.Message);
             }            
         }
 
@@ -2003,6 +2013,7 @@ namespace DorleDor
                     {
                         MessageBox.Show("El controlador seleccionado no tiene conexión para realizar esta petición");
                     }
+                    break;
                     
                 }                
             }
@@ -2023,6 +2034,7 @@ namespace DorleDor
                     {
                         MessageBox.Show("El controlador seleccionado no tiene conexión para realizar esta petición");
                     }
+                    break;
 
                 }
             }
@@ -2047,6 +2059,7 @@ namespace DorleDor
                             pulsoRelay(Handle, NroNodo, 1);
                         }
                     }                    
+                    break;
                 }
             }
         }
@@ -2070,6 +2083,7 @@ namespace DorleDor
                             pulsoRelay(Handle, NroNodo, 2);
                         }
                     }
+                    break;
                 }
             }
         }

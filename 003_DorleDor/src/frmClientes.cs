@@ -761,7 +761,7 @@ namespace DorleDor
             string pResultado;
 
             string request_buf = "users";
-            StringBuilder resp_buff = new StringBuilder();
+            StringBuilder resp_buff = new StringBuilder(256);
 
             pRetorno = 0;
 
@@ -848,7 +848,7 @@ namespace DorleDor
         {
             string pResultado;
             string request_buf = "mother_sn";
-            StringBuilder resp_buff = new StringBuilder();
+            StringBuilder resp_buff = new StringBuilder(256);
             CleverSCA ObjCleverSCA = new CleverSCA();
 
             foreach (PlacaIntelektron item in ListaPlacasIntelektron)
@@ -908,9 +908,9 @@ namespace DorleDor
 
                             n_records++;
 
-                            // user_id is the record's position inside its batch, so it runs from 1
-                            // to 5 and starts again at 1 in every batch.
-                            strUserInfo.user_id = n_records.ToString();
+                            // user_id is the row's position in the grid, from 1 to the number of
+                            // rows, so no batch reuses another batch's ids.
+                            strUserInfo.user_id = i.ToString();
                             // Column 1 is read as the name and column 3 as the access id, by
                             // position. The upload therefore depends on the column order TraerTodo
                             // returns. An access id that does not convert to uint throws in

@@ -135,6 +135,7 @@ namespace DorleDor
                 {
                     MessageBox.Show("ERROR: No se pueden abrir 2 instancias de ElviRio al mismo tiempo, cierre cualquier otra instancia abierta.", "ERROR");
                     this.Close();
+                    return;
                 }
             }
 
@@ -360,6 +361,7 @@ namespace DorleDor
                 {
                     Lista_Controladores[i].Flag_HayPing = ObjLogicaLectorCrediciales.PlacaIntelektronPingActivo(Lista_Controladores[i].Intelek_IP);
                 }
+                CantPlacas = Lista_Controladores.Count();
             }
             catch (Exception e)
             {
@@ -611,7 +613,7 @@ namespace DorleDor
             CapaEntidades_PELLEREN.Estructuras.Usuario[] user_info = new CapaEntidades_PELLEREN.Estructuras.Usuario[10];
             CapaEntidades_PELLEREN.Estructuras.Usuario user_data = new CapaEntidades_PELLEREN.Estructuras.Usuario();
             ushort contador = 0;
-            // This is a 1-based position into the grid rows, so each member is read with i - 1.
+            // This is a 1-based position into the current access's rows, so each member is read with i - 1.
             int i = 1;// fila Inicial de lo que quedó de Lista Blanca que no se agregó por pocos clientes.
             uint cantAgregadas = 0;
             uint cantAgregadasControlador; //Valor de retorno de cada controlador.
@@ -622,9 +624,10 @@ namespace DorleDor
                 //Me obtiene los registros del acceso cadaAcceso.
                 List<ListasBlancas> ListaBlancaCargar1Acceso = ListaBlancaDescargada.Where(x => x.Id_Acceso == cadaAcceso.Id_Acceso).ToList();
                 cantRegistrosAcceso = ListaBlancaCargar1Acceso.Count();
-                // The grid holds every access's rows one access after another: this access's rows
-                // end at grid row finAcceso.
-                int finAcceso = i - 1 + cantRegistrosAcceso;
+                // The members are read from this access's own rows, whatever order the grid
+                // holds them in, from the first one.
+                i = 1;
+                int finAcceso = cantRegistrosAcceso;
 
                 while (i <= finAcceso)
                 {
@@ -639,12 +642,12 @@ namespace DorleDor
 
                         contador++;
 
-                        // user_id is the member's position inside the current batch, from "1" to
-                        // "5", as text.
-                        user_data.user_id = contador.ToString();
-                        user_data.user_name = dgvListaBlanca.Rows[i - 1].Cells[1].Value.ToString();
+                        // user_id is the member's position in this access's rows, from "1", as
+                        // text.
+                        user_data.user_id = i.ToString();
+                        user_data.user_name = ListaBlancaCargar1Acceso[i - 1].Razon_Social;
 
-                        user_data.user_msg = dgvListaBlanca.Rows[i - 1].Cells[4].Value.ToString();
+                        user_data.user_msg = ListaBlancaCargar1Acceso[i - 1].Mensaje;
                         // user_msg is forced to exactly 16 characters: padded with '_' and then
                         // cut. For example, "HOLA" becomes "HOLA" followed by 12 underscores, and
                         // a 20-character text loses its last 4.
@@ -653,7 +656,7 @@ namespace DorleDor
 
                         user_data.status = 1;
                         user_data.sec_level = 1;
-                        user_data.access_id = Convert.ToUInt32(dgvListaBlanca.Rows[i - 1].Cells[2].Value);//Es el NroAcceso
+                        user_data.access_id = ListaBlancaCargar1Acceso[i - 1].Credencial_Nro;//Es el NroAcceso
 
                         user_data.access_ctl = Convert.ToUInt16(ControlAccesoEnum.ITK_CTL_USER_REMOVE);
                         user_data.mask_fields = Convert.ToUInt32(MaskFieldEnum.ITK_MASK_USER_FIELDS_ALL);
@@ -687,11 +690,15 @@ namespace DorleDor
                 // This log line is posted for every access, whatever MetodoComunicacion is set to.
                 ObjLogicaCleverSCA.RegistrarLogErrorPOST(MensajeInfo, "IN", cadaAcceso.Id_Acceso, ObjEntidadConfigApp);
 
-                // Runs once per access, after that access's batches, and sends the unblock to
-                // every controller that has an open handle.
-                desbloquearMolinetes();
+                // Runs once, after the last access's batches, and sends the unblock to every
+                // controller that has an open handle.
+                bool ultimoAcceso = cadaAcceso == Lista_Accesos.Last();
+                if (ultimoAcceso)
+                {
+                    desbloquearMolinetes();
+                }
 
-                if (!ObjEntidadConfigApp.UtilizaLectorHuella)
+                if (!ObjEntidadConfigApp.UtilizaLectorHuella && ultimoAcceso)
                 {
                     MensajeInfo += " Ya puede cerrar el programa.";
                 }
@@ -705,10 +712,11 @@ namespace DorleDor
                     if (ObjEntidadConfigApp.UtilizaLectorHuella)
                     {
                         // With a fingerprint reader the sequence parks at step 3, which does
-                        // nothing on each tick. Without one it goes to -2, which ends the run.
+                        // nothing on each tick. Without one it goes to -2 after the last
+                        // access, which ends the run.
                         NroPasoProcesoAutomatico = 3;
                     }
-                    else
+                    else if (ultimoAcceso)
                     {
                         NroPasoProcesoAutomatico = -2;
                     }

@@ -101,7 +101,7 @@ namespace DorleDor
         private int CantHuellas;
         private int CantPlacas;
         private bool FlagProcesoAutomatico;
-        private static System.Windows.Forms.Timer timerProcesoAuto = new System.Windows.Forms.Timer();
+        private System.Windows.Forms.Timer timerProcesoAuto = new System.Windows.Forms.Timer();
         private int NroPasoProcesoAutomatico = 0;
         private bool FlagMostrarMensajesProceso = false;
         public static Regex ListadoArchivosFTPExpRegulares = new Regex(@".*(?<month>(Jan|Feb|Mar|Apr|May|Jun|Jul|Aug|Sep|Oct|Nov|Dec))\s*(?<day>[0-9]*)\s*(?<yearTime>([0-9]|:)*)\s*(?<fileName>.*)", RegexOptions.Compiled | RegexOptions.IgnoreCase);
@@ -145,6 +145,7 @@ namespace DorleDor
                 {
                     MessageBox.Show("ERROR: No se pueden abrir 2 instancias de ElviRio al mismo tiempo, cierre cualquier otra instancia abierta.", "ERROR");
                     Close();
+                    return;
                 }
             }
             cargarConfiguraciones();
@@ -695,8 +696,20 @@ namespace DorleDor
             if (FlagProcesoAutomatico)
                 NroPasoProcesoAutomatico = -1; //Espera hasta que el metodo cargarListaBlanca termine
 
-            descargarFTPListaBlanca();
-            cargarListaBlanca(txtArchLB.Text);
+            try
+            {
+                descargarFTPListaBlanca();
+                cargarListaBlanca(txtArchLB.Text);
+            }
+            catch (Exception ex)
+            {
+                //Detiene el proceso automatico; Procesar lo vuelve a empezar desde la descarga
+                FlagProcesoAutomatico = false;
+                timerProcesoAuto.Enabled = false;
+                NroPasoProcesoAutomatico = 0;
+                MessageBox.Show("ERROR. Clase: frmImportarLB_Arch. Metodo: procesobtnDescargarArchFTP(). Excepcion: " + ex.Message);
+                return;
+            }
 
             if (FlagProcesoAutomatico)
                 NroPasoProcesoAutomatico = 1; //habilita el metodo que carga las huellas
@@ -838,7 +851,7 @@ namespace DorleDor
                     if (contDgv > pCantRegistrosAImportar)
                         break;
                     i++;
-                    user_info_el.user_id = i.ToString();
+                    user_info_el.user_id = contDgv.ToString();
                     user_info_el.user_name = dgvListaBlanca.Rows[contDgv - 1].Cells[1].Value.ToString();
                     user_info_el.user_msg = dgvListaBlanca.Rows[contDgv - 1].Cells[4].Value.ToString();
                     user_info_el.user_msg = user_info_el.user_msg.PadRight(16, '_'); // completa con "_" hasta 16 caracteres
@@ -1075,6 +1088,7 @@ namespace DorleDor
                     
                 }
             }
+            reader.Close();
         }
         private void descargarFechaUltActualizacionFTPHuellas(string pNombreArchivo) //pNombreArchivo que debe buscar en el Server, ej: huellas.csv
         {
@@ -1104,6 +1118,7 @@ namespace DorleDor
 
                 }
             }
+            reader.Close();
         }
 
         void btnAbrirArchLB_Click(object sender, EventArgs e)

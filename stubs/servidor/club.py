@@ -75,7 +75,7 @@ class Club:
     def lista_blanca(self, ids_accesos):
         return [{"Id_Acceso": a, "Razon_Social": c["Razon_Social"], "Credencial_Nro": int(c["Credencial_Nro"]),
                  "Id_Cliente": c["Id_Cliente"], "Mensaje": "Bienvenido " + c["Razon_Social"].split(" ")[-1]}
-                for a in ids_accesos for c in self.clientes if c["Activo"] and a in c["Accesos"]]
+                for c in self.clientes for a in ids_accesos if c["Activo"] and a in c["Accesos"]]
 
     def descargar_novedades(self, ids_controladores):
         """Pending whitelist changes of the listed controllers; each is handed out once."""

@@ -22,9 +22,9 @@ CAMPOS_CONTROLADOR = ["Id_Controlador", "Controlador", "Nro_Serie", "Id_Acceso",
 
 
 def limpiar(valor, prohibido):
-    """The client cuts replies at the first ',' or ']': such characters can't stand inside values."""
+    """The client cuts list replies at the first ']': such characters can't stand inside values."""
     if isinstance(valor, str):
-        return valor.replace(prohibido, ";" if prohibido == "," else ")")
+        return valor.replace(prohibido, ")")
     if isinstance(valor, dict):
         return {k: limpiar(v, prohibido) for k, v in valor.items()}
     if isinstance(valor, list):
@@ -37,7 +37,7 @@ def lista(filas):
 
 
 def objeto(**campos):
-    return limpiar(campos, ",")
+    return campos
 
 
 def fecha_iso(texto):
