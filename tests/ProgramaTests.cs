@@ -153,7 +153,6 @@ namespace DorleDor.Tests
             { WorkingDirectory = ServidorApi.Raiz, UseShellExecute = false, RedirectStandardError = true });
             ftp.ErrorDataReceived += (s, e) => { };
             ftp.BeginErrorReadLine();
-            Thread.Sleep(1000);
         }
 
         public void DetenerFtp() { Process.Start("kill", $"-9 {ftp.Id}").WaitForExit(); }

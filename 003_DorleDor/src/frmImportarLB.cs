@@ -627,15 +627,14 @@ namespace DorleDor
                 // The members are read from this access's own rows, whatever order the grid
                 // holds them in, from the first one.
                 i = 1;
-                int finAcceso = cantRegistrosAcceso;
 
-                while (i <= finAcceso)
+                while (i <= cantRegistrosAcceso)
                 {
                     //Va a enviar por grupos de clientes.
                     contador = 0;
                     for (int j = 0; j < 5; j++)
                     {
-                        if (i > finAcceso)
+                        if (i > cantRegistrosAcceso)
                         {
                             break;
                         }
