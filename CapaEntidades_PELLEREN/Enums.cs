@@ -3,39 +3,26 @@ using System;
 namespace CapaEntidades_PELLEREN
 {
     /// <summary>
-    /// Enumeraciones de la libreria de las placas Intelektron (libitkcom). Los formularios nombran
-    /// un mismo valor de distintas formas: cada valor tiene un miembro y los demas nombres son alias.
+    /// Enumeraciones de la libreria de las placas Intelektron (libitkcom).
     /// </summary>
     public class Enums
     {
         public enum LineaMensajeEnum : byte
         {
             MENSAJE_EN_LINEA_1 = 1,
-            OP_DSP_LINE1 = MENSAJE_EN_LINEA_1,
-            ITK_DSP_LINE1 = MENSAJE_EN_LINEA_1,
-            LINE_01 = MENSAJE_EN_LINEA_1,
-            MENSAJE_EN_LINEA_2 = 2,
-            OP_DSP_LINE2 = MENSAJE_EN_LINEA_2,
-            ITK_DSP_LINE2 = MENSAJE_EN_LINEA_2,
-            LINE_02 = MENSAJE_EN_LINEA_2
+            MENSAJE_EN_LINEA_2 = 2
         }
 
         // 128 = apaga toda la linea, 255 = no apaga nada, otro valor = apaga n caracteres
         public enum BorrarLineaEnum : byte
         {
-            BORRAR_LINEA_COMPLETA = 128,
-            OP_DSP_CLW_ALL_LINES = BORRAR_LINEA_COMPLETA,
-            ITK_DSP_LINE_SEL = BORRAR_LINEA_COMPLETA,
-            CLEAR_DISPLAY = BORRAR_LINEA_COMPLETA
+            BORRAR_LINEA_COMPLETA = 128
         }
 
         // 255 = escribe hasta el fin del mensaje
         public enum PosicionMensajeEnum : byte
         {
-            ESCRITURA_OPTIMIZADA = 255,
-            OP_DSP_PCCW_LEFT_TO_RIGHT = ESCRITURA_OPTIMIZADA,
-            ITK_DSP_POS_ABS = ESCRITURA_OPTIMIZADA,
-            MIDDLE = ESCRITURA_OPTIMIZADA
+            ESCRITURA_OPTIMIZADA = 255
         }
 
         [Flags]
@@ -47,7 +34,6 @@ namespace CapaEntidades_PELLEREN
             TIMEZONE = 0x08,
             SCHEDULE = 0x10,
             ITK_ACCTL_CTL = CARD | PIN | HAND_ASCII | TIMEZONE | SCHEDULE,
-            ALL_ACCESSES = ITK_ACCTL_CTL,
             ITK_CTL_USER_REMOVE = 0x80
         }
 
@@ -62,9 +48,7 @@ namespace CapaEntidades_PELLEREN
             ACCESS_ID_MASK = 0x020,
             ACCESS_CONTROL_MASK = 0x040,
             SCHEDULE_ID_MASK = 0x080,
-            ITK_UDATA_MASK = 0x0FF,
-            ITK_MASK_USER_FIELDS_ALL = ITK_UDATA_MASK,
-            ALL = ITK_UDATA_MASK
+            ITK_UDATA_MASK = 0x0FF
         }
 
         // 0 = Invalido, 1 = Normal Pass, 2 = Panico; 3 = invalido por nivel de seguridad

@@ -493,17 +493,17 @@ namespace DorleDor
             timer = 2000;
             shows = 0;
 
-            strDspMsgInfo1.line = CapaEntidades_PELLEREN.Enums.LineaMensajeEnum.OP_DSP_LINE1;
+            strDspMsgInfo1.line = CapaEntidades_PELLEREN.Enums.LineaMensajeEnum.MENSAJE_EN_LINEA_1;
             strDspMsgInfo1.pos = 1;
-            strDspMsgInfo1.cmd_line = CapaEntidades_PELLEREN.Enums.BorrarLineaEnum.OP_DSP_CLW_ALL_LINES;
-            strDspMsgInfo1.cmd_pos = CapaEntidades_PELLEREN.Enums.PosicionMensajeEnum.OP_DSP_PCCW_LEFT_TO_RIGHT;
+            strDspMsgInfo1.cmd_line = CapaEntidades_PELLEREN.Enums.BorrarLineaEnum.BORRAR_LINEA_COMPLETA;
+            strDspMsgInfo1.cmd_pos = CapaEntidades_PELLEREN.Enums.PosicionMensajeEnum.ESCRITURA_OPTIMIZADA;
             strDspMsgInfo1.font = 0;
             strDspMsgInfo1.data = "Empresa Demo";
 
-            strDspMsgInfo2.line = CapaEntidades_PELLEREN.Enums.LineaMensajeEnum.OP_DSP_LINE2;
+            strDspMsgInfo2.line = CapaEntidades_PELLEREN.Enums.LineaMensajeEnum.MENSAJE_EN_LINEA_2;
             strDspMsgInfo2.pos = 2;
-            strDspMsgInfo2.cmd_line = CapaEntidades_PELLEREN.Enums.BorrarLineaEnum.OP_DSP_CLW_ALL_LINES;
-            strDspMsgInfo2.cmd_pos = CapaEntidades_PELLEREN.Enums.PosicionMensajeEnum.OP_DSP_PCCW_LEFT_TO_RIGHT;
+            strDspMsgInfo2.cmd_line = CapaEntidades_PELLEREN.Enums.BorrarLineaEnum.BORRAR_LINEA_COMPLETA;
+            strDspMsgInfo2.cmd_pos = CapaEntidades_PELLEREN.Enums.PosicionMensajeEnum.ESCRITURA_OPTIMIZADA;
             strDspMsgInfo2.font = 0;
             strDspMsgInfo2.data = Application.ProductVersion;
 
@@ -530,17 +530,17 @@ namespace DorleDor
             timer = 86400000; //86400000 es equivalente a 24 hs 
             shows = 0;
 
-            strDspMsgInfo1.line = CapaEntidades_PELLEREN.Enums.LineaMensajeEnum.OP_DSP_LINE1;
+            strDspMsgInfo1.line = CapaEntidades_PELLEREN.Enums.LineaMensajeEnum.MENSAJE_EN_LINEA_1;
             strDspMsgInfo1.pos = 1;
-            strDspMsgInfo1.cmd_line = CapaEntidades_PELLEREN.Enums.BorrarLineaEnum.OP_DSP_CLW_ALL_LINES;
-            strDspMsgInfo1.cmd_pos = CapaEntidades_PELLEREN.Enums.PosicionMensajeEnum.OP_DSP_PCCW_LEFT_TO_RIGHT;
+            strDspMsgInfo1.cmd_line = CapaEntidades_PELLEREN.Enums.BorrarLineaEnum.BORRAR_LINEA_COMPLETA;
+            strDspMsgInfo1.cmd_pos = CapaEntidades_PELLEREN.Enums.PosicionMensajeEnum.ESCRITURA_OPTIMIZADA;
             strDspMsgInfo1.font = 0;
             strDspMsgInfo1.data = "AVANCE POR FAVOR";
 
-            strDspMsgInfo2.line = CapaEntidades_PELLEREN.Enums.LineaMensajeEnum.OP_DSP_LINE2;
+            strDspMsgInfo2.line = CapaEntidades_PELLEREN.Enums.LineaMensajeEnum.MENSAJE_EN_LINEA_2;
             strDspMsgInfo2.pos = 2;
-            strDspMsgInfo2.cmd_line = CapaEntidades_PELLEREN.Enums.BorrarLineaEnum.OP_DSP_CLW_ALL_LINES;
-            strDspMsgInfo2.cmd_pos = CapaEntidades_PELLEREN.Enums.PosicionMensajeEnum.OP_DSP_PCCW_LEFT_TO_RIGHT;
+            strDspMsgInfo2.cmd_line = CapaEntidades_PELLEREN.Enums.BorrarLineaEnum.BORRAR_LINEA_COMPLETA;
+            strDspMsgInfo2.cmd_pos = CapaEntidades_PELLEREN.Enums.PosicionMensajeEnum.ESCRITURA_OPTIMIZADA;
             strDspMsgInfo2.font = 0;
             strDspMsgInfo2.data = "";
 

@@ -658,7 +658,7 @@ namespace DorleDor
                         user_data.access_id = ListaBlancaCargar1Acceso[i - 1].Credencial_Nro;//Es el NroAcceso
 
                         user_data.access_ctl = Convert.ToUInt16(ControlAccesoEnum.ITK_CTL_USER_REMOVE);
-                        user_data.mask_fields = Convert.ToUInt32(MaskFieldEnum.ITK_MASK_USER_FIELDS_ALL);
+                        user_data.mask_fields = Convert.ToUInt32(MaskFieldEnum.ITK_UDATA_MASK);
 
                         // A batch ends after 5 members or when this access's rows run out,
                         // whichever comes first.
@@ -854,18 +854,18 @@ namespace DorleDor
             UInt16 TamLista = 0;
 
             //CONFIGURO LA LINEA UNA DEL DISPLAY.
-            Linea1.line = LineaMensajeEnum.ITK_DSP_LINE1;  //Estructura: Define la informacion de un mensaje de salida al dispositivo externo.
+            Linea1.line = LineaMensajeEnum.MENSAJE_EN_LINEA_1;  //Estructura: Define la informacion de un mensaje de salida al dispositivo externo.
             Linea1.pos = 1;  //Estructura: Define la informacion de un mensaje de salida al dispositivo externo.
-            Linea1.cmd_line = BorrarLineaEnum.ITK_DSP_LINE_SEL; //Estructura: Define la informacion de un mensaje de salida al dispositivo externo.
-            Linea1.cmd_pos = PosicionMensajeEnum.ITK_DSP_POS_ABS; //Estructura: Define la informacion de un mensaje de salida al dispositivo externo.
+            Linea1.cmd_line = BorrarLineaEnum.BORRAR_LINEA_COMPLETA; //Estructura: Define la informacion de un mensaje de salida al dispositivo externo.
+            Linea1.cmd_pos = PosicionMensajeEnum.ESCRITURA_OPTIMIZADA; //Estructura: Define la informacion de un mensaje de salida al dispositivo externo.
             Linea1.font = 0; //Estructura: Define la informacion de un mensaje de salida al dispositivo externo.
             Linea1.data = "Norvalia S.A."; //Estructura: Define la informacion de un mensaje de salida al dispositivo externo.
 
             //CONFIGURO LA LINEA 2 DEL DISPLAY.
-            Linea2.line = LineaMensajeEnum.ITK_DSP_LINE2;
+            Linea2.line = LineaMensajeEnum.MENSAJE_EN_LINEA_2;
             Linea2.pos = 2;
-            Linea2.cmd_line = BorrarLineaEnum.ITK_DSP_LINE_SEL; //Estructura: Define la informacion de un mensaje de salida al dispositivo externo.
-            Linea2.cmd_pos = PosicionMensajeEnum.ITK_DSP_POS_ABS;
+            Linea2.cmd_line = BorrarLineaEnum.BORRAR_LINEA_COMPLETA; //Estructura: Define la informacion de un mensaje de salida al dispositivo externo.
+            Linea2.cmd_pos = PosicionMensajeEnum.ESCRITURA_OPTIMIZADA;
             Linea2.font = 0;
             Linea2.data = "IMPORTANDO SOCIOS 2.0";
 

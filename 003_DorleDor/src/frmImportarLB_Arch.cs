@@ -473,17 +473,17 @@ namespace DorleDor
 
             timer = 2000;
             shows = 0;
-            dsp1.line = Enumeradores.LineaMensajeEnum.LINE_01;
+            dsp1.line = Enumeradores.LineaMensajeEnum.MENSAJE_EN_LINEA_1;
             dsp1.pos = 1;
-            dsp1.cmd_line = Enumeradores.BorrarLineaEnum.CLEAR_DISPLAY;
-            dsp1.cmd_pos = Enumeradores.PosicionMensajeEnum.MIDDLE;
+            dsp1.cmd_line = Enumeradores.BorrarLineaEnum.BORRAR_LINEA_COMPLETA;
+            dsp1.cmd_pos = Enumeradores.PosicionMensajeEnum.ESCRITURA_OPTIMIZADA;
             dsp1.font = 0;
             dsp1.data = "Orion Datos S.A.";
 
-            dsp2.line = Enumeradores.LineaMensajeEnum.LINE_02;
+            dsp2.line = Enumeradores.LineaMensajeEnum.MENSAJE_EN_LINEA_2;
             dsp2.pos = 2;
-            dsp2.cmd_line = Enumeradores.BorrarLineaEnum.CLEAR_DISPLAY;
-            dsp2.cmd_pos = Enumeradores.PosicionMensajeEnum.MIDDLE;
+            dsp2.cmd_line = Enumeradores.BorrarLineaEnum.BORRAR_LINEA_COMPLETA;
+            dsp2.cmd_pos = Enumeradores.PosicionMensajeEnum.ESCRITURA_OPTIMIZADA;
             dsp2.font = 0;
             dsp2.data = "IMPORTANDO SOCIOS";
 
@@ -859,8 +859,8 @@ namespace DorleDor
                     user_info_el.status = 0x01; //1 = usuario habilitado
                     user_info_el.sec_level = 0x01; //0x00 = No autoriza Operaciones de Lectura a Escritura, 0x01 si.
                     user_info_el.access_id = Convert.ToUInt32(dgvListaBlanca.Rows[contDgv - 1].Cells[2].Value); //Id acceso a donde se carga el cliente
-                    user_info_el.access_ctl = Convert.ToUInt16(Enumeradores.ControlAccesoEnum.ALL_ACCESSES);
-                    user_info_el.mask_fields = Convert.ToUInt32(Enumeradores.MaskFieldEnum.ALL);
+                    user_info_el.access_ctl = Convert.ToUInt16(Enumeradores.ControlAccesoEnum.ITK_ACCTL_CTL);
+                    user_info_el.mask_fields = Convert.ToUInt32(Enumeradores.MaskFieldEnum.ITK_UDATA_MASK);
                     user_info[j] = user_info_el;
 
                     contDgv++;
