@@ -5,7 +5,7 @@
 # Arguments go to DorleDor.exe. Build first with: dotnet build DorleDor.slnx
 set -euo pipefail
 raiz="$(cd "$(dirname "$0")/.." && pwd)"
-bin="${DORLEDOR_BIN:-$raiz/003_DorleDor/bin/Debug/net48}"
+bin="${DORLEDOR_BIN:-$raiz/DorleDor/bin/Debug/net48}"
 puerto="${DORLEDOR_PUERTO_API:-8099}"
 if ! (exec 3<>/dev/tcp/127.0.0.1/"$puerto") 2>/dev/null; then
     python3 "$raiz/stubs/servidor/servidor_api.py" --port "$puerto" >"$bin/servidor_api.log" 2>&1 &

@@ -120,13 +120,13 @@ namespace DorleDor.Tests
         /// <summary>Pairs of texts: each first one in the sample config is replaced by the second before the start.</summary>
         protected Programa(params string[] pCambios)
         {
-            string origen = Path.Combine(ServidorApi.Raiz, "003_DorleDor", "bin", "Debug", "net48");
+            string origen = Path.Combine(ServidorApi.Raiz, "DorleDor", "bin", "Debug", "net48");
             Bin = Path.Combine(Path.GetTempPath(), "dorledor-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Bin);
             foreach (string f in Directory.GetFiles(origen)) File.Copy(f, Path.Combine(Bin, Path.GetFileName(f)));
             // The build's config before any run protected it
             string cfg = Path.Combine(Bin, "DorleDor.exe.config");
-            File.WriteAllText(cfg, File.ReadAllText(Path.Combine(ServidorApi.Raiz, "003_DorleDor", "obj", "Debug", "net48", "DorleDor.exe.config")).Replace("http://127.0.0.1:8099/", Servidor.Config().ServidorPOST).Replace("TOKEN-DORLEDOR", ServidorApi.Token));
+            File.WriteAllText(cfg, File.ReadAllText(Path.Combine(ServidorApi.Raiz, "DorleDor", "obj", "Debug", "net48", "DorleDor.exe.config")).Replace("http://127.0.0.1:8099/", Servidor.Config().ServidorPOST).Replace("TOKEN-DORLEDOR", ServidorApi.Token));
             for (int i = 0; i < pCambios.Length; i += 2) File.WriteAllText(cfg, File.ReadAllText(cfg).Replace(pCambios[i], pCambios[i + 1]));
             IniciarFtp();
             // An X server of its own, so that the test can click the program's buttons
