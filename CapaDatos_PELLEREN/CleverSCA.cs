@@ -71,7 +71,7 @@ namespace CapaDatos_PELLEREN
                 {
                     // Goes through Convert.ToSByte, so a Flag_Habilitado outside -128..127 throws
                     // OverflowException. That is reported as a general exception.
-                    oRetorno.Flag_Habilitado = (short)Convert.ToSByte(dr["Flag_Habilitado"]);
+                    oRetorno.Flag_Habilitado = Convert.ToSByte(dr["Flag_Habilitado"]);
                     oRetorno.Mensaje = dr["Mensaje"].ToString();
                     oRetorno.Info = dr["Info"].ToString();
                     oRetorno.Foto = dr["Foto"].ToString();
@@ -138,7 +138,7 @@ namespace CapaDatos_PELLEREN
 
                 while (dr.Read())
                 {
-                    oRetorno.Flag_Habilitado = (short)Convert.ToSByte(dr["Flag_Habilitado"]);
+                    oRetorno.Flag_Habilitado = Convert.ToSByte(dr["Flag_Habilitado"]);
                     oRetorno.Mensaje = dr["Mensaje"].ToString();
                     oRetorno.Info = dr["Info"].ToString();
                     oRetorno.Foto = dr["Foto"].ToString();
@@ -305,7 +305,7 @@ namespace CapaDatos_PELLEREN
                         {
                             // When there is more than one element the last one wins. An id that is
                             // absent leaves the default 0, so 0 means "not found" to the caller.
-                            oRetorno.Id_Controlador = Convert.ToInt32(respuesta2.id_controlador);
+                            oRetorno.Id_Controlador = respuesta2.id_controlador;
                         }
 
                     }
@@ -505,7 +505,7 @@ namespace CapaDatos_PELLEREN
 
                         foreach (var respuesta2 in detecto2)
                         {
-                            iRetorno = Convert.ToInt32(respuesta2.id_controlador);
+                            iRetorno = respuesta2.id_controlador;
                         }
 
                     }
