@@ -412,7 +412,7 @@ namespace DorleDor
             string conn_string;
             uint link_timeout;                 // Tiempo de espera, en milisegundos, antes de recibir respuestas
             nuint callback_args;
-            int Control_1 = 0;
+            int controlador_Indice = 0;
  
             src_node = 0;                       // Numero del Nodo Unico, si es U485 = Cualquier numero de nodo
             callback_args = UIntPtr.Zero;
@@ -431,7 +431,7 @@ namespace DorleDor
                         TempHandle = itk_open(                                 // Apertura un acceso de conexion con la placa Intelektron
                            ref error_code,
                            src_node,
-                           2,                                                  // 1 = UDP, 2 = TCP, 3 = Serial)
+                           (sbyte)Enums.ITK_LINK_TYPE_EN.ITK_LINK_TYPE_TCPIP,                                                  // 1 = UDP, 2 = TCP, 3 = Serial)
                            conn_string,                                   // Tipo de conexion. Ej: 10.1.157.210
                            link_timeout,
                            callback_args,
@@ -444,7 +444,7 @@ namespace DorleDor
                         TempHandle = itk_open(                                 // Apertura un acceso de conexion con la placa Intelektron
                            ref error_code,
                            src_node,
-                           2,                                                  // 1 = UDP, 2 = TCP, 3 = Serial)
+                           (sbyte)Enums.ITK_LINK_TYPE_EN.ITK_LINK_TYPE_TCPIP,                                                  // 1 = UDP, 2 = TCP, 3 = Serial)
                            conn_string,                                   // Tipo de conexion. Ej: 10.1.157.210
                            link_timeout,
                            callback_args,
@@ -456,20 +456,20 @@ namespace DorleDor
                     // The entry is found by IP, so IPs must be unique. Two boards sharing one IP
                     // would both write to the first one's entry and grid row. The index also
                     // serves as the grid row index because both follow ListaControladores order.
-                    Control_1 = ListaControladores.FindIndex(x => x.Intelek_IP == objEntidadPlacaIntelektron.Intelek_IP);
-                    ListaControladores[Control_1].Handle = TempHandle;
+                    controlador_Indice = ListaControladores.FindIndex(x => x.Intelek_IP == objEntidadPlacaIntelektron.Intelek_IP);
+                    ListaControladores[controlador_Indice].Handle = TempHandle;
                     if (TempHandle != 0)
                     {
-                        dgvControladores["dgvControladores_Handle", Control_1].Value = TempHandle;
-                        dgvControladores["dgvControladores_Handle", Control_1].Style.BackColor = Color.Green;
-                        dgvControladores["dgvControladores_Handle", Control_1].Style.SelectionBackColor = Color.Green;                                               
+                        dgvControladores["dgvControladores_Handle", controlador_Indice].Value = TempHandle;
+                        dgvControladores["dgvControladores_Handle", controlador_Indice].Style.BackColor = Color.Green;
+                        dgvControladores["dgvControladores_Handle", controlador_Indice].Style.SelectionBackColor = Color.Green;                                               
                     }
                     else
                     {
-                        dgvControladores["dgvControladores_Handle", Control_1].Style.BackColor = Color.Red;
-                        dgvControladores["dgvControladores_Handle", Control_1].Style.SelectionBackColor = Color.Red;
+                        dgvControladores["dgvControladores_Handle", controlador_Indice].Style.BackColor = Color.Red;
+                        dgvControladores["dgvControladores_Handle", controlador_Indice].Style.SelectionBackColor = Color.Red;
                     }
-                    Control_1++;
+                    controlador_Indice++;
                 }
             }
         }
@@ -1225,12 +1225,11 @@ namespace DorleDor
                     {
                         #region "Armar el Registro de ACCESO"
 
-                        // ========= LOOKUP: SounChan → index de lector =========
                         int source_id = user_info.source_id;
                         // Buscar dentro de Lista_Lectores_Conectados
                         lector_Indice = ListaControladores[controlador_Indice]
                             .Lista_Lectores_Conectados
-                            .FindIndex(x => (long)Convert.ToUInt32(x.Source_Id) == source_id);
+                            .FindIndex(x => Convert.ToUInt32(x.Source_Id) == source_id);
                         // A Source_Id not listed for this controller is logged together with the
                         // ids that are loaded, and the read gets no answer. Each listed Source_Id
                         // goes through Convert.ToUInt32, so non-numeric text in the list throws

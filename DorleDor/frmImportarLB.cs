@@ -554,10 +554,10 @@ namespace DorleDor
 
                 // The minutes part is the whole TotalMinutes, so estimates of an hour or more show
                 // as, for example, "75:00" rather than rolling over into hours.
-                string tLascal = string.Format("{0}:{1:00}", (int)timeSpan.TotalMinutes, timeSpan.Seconds);
+                string tiempoEstimado = string.Format("{0}:{1:00}", (int)timeSpan.TotalMinutes, timeSpan.Seconds);
                 if (!FlagProcesoAutomatico)
                 {
-                    MessageBox.Show("NO CIERRE EL PROGRAMA HASTA QUE SE INDIQUE QUE FINALIZÓ EL PROCESO.\n Tiempo estimado: " + tLascal);
+                    MessageBox.Show("NO CIERRE EL PROGRAMA HASTA QUE SE INDIQUE QUE FINALIZÓ EL PROCESO.\n Tiempo estimado: " + tiempoEstimado);
                 }
 
                 // The bar runs for the estimate minus 5 s, at one step per second (Interval 1000,
@@ -678,7 +678,7 @@ namespace DorleDor
                                 // The batch is written from record_index 0 with contador records.
                                 // cantAgregadas receives the count the library reports as added,
                                 // and the call's return value is kept separately.
-                                cantAgregadasControlador = itk_add_user(AuxObjEntidadControler.Handle, AuxObjEntidadControler.Intelek_NroNodo, (ushort)0, (ushort)contador, user_info, ref cantAgregadas);
+                                cantAgregadasControlador = itk_add_user(AuxObjEntidadControler.Handle, AuxObjEntidadControler.Intelek_NroNodo, 0, contador, user_info, ref cantAgregadas);
                             }
                         }
                     
@@ -830,7 +830,7 @@ namespace DorleDor
                     // events are received, and no delegate has to be kept referenced against
                     // garbage collection. A zero handle means the open failed, and the rest of the
                     // form treats Handle == 0 as not connected.
-                    Handle = itk_open(ref errorCode, source_node, 2, conn_string, timeOutConexion, callbk_args, null, null, null);
+                    Handle = itk_open(ref errorCode, source_node, (sbyte)ITK_LINK_TYPE_EN.ITK_LINK_TYPE_TCPIP, conn_string, timeOutConexion, callbk_args, null, null, null);
 
                     //ALMACENO EL HANDLE PARA LUEGO INTERACTUAR CON EL CONTROLADOR.
                     Lista_Controladores[i].Handle = Handle;

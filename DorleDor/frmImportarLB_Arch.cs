@@ -426,8 +426,7 @@ namespace DorleDor
 
             retApi = itk_set_keepalive(ObjEntidadConfigApp.PlacaIntelektronTimeOutKA, ObjEntidadConfigApp.PlacaIntelektronCantReintentosKA, sourceConsola);
 
-            uint hFileLog1;
-            hFileLog1 = itk_init(ObjEntidadConfigApp.LogNombreArch, ObjEntidadConfigApp.LogNivel);
+            retApi = itk_init(ObjEntidadConfigApp.LogNombreArch, ObjEntidadConfigApp.LogNivel);
 
 
         }
